@@ -1,0 +1,46 @@
+using System.Runtime.Remoting;
+using System.AddIn.Pipeline;
+using Agilent.Vee.Extensibility;
+using Agilent.Vee.Contract;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+    #region ICommandButton adaptation implementation
+    /// <summary>   
+    /// Provides adaptation between ICommandButtonContract and ICommandButton. 
+    /// </summary>
+    public class ICommandButtonAddInAdapter
+    {
+        #region Adapters
+
+        /// <summary>
+        /// Creates a view compatible with a view of ICommandButton, if necessary.
+        /// </summary>
+        /// <param name="contract">The ICommandButtonContract either as an actual contract with a zombie or ICommandButtonViewToContractAdapater.</param>
+        /// <returns>A view compatible with ICommandButton.</returns>
+        internal static ICommandButton ContractToViewAdapter(ICommandButtonContract contract)
+        {
+            if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract)) {
+                if (contract.GetType().Equals(typeof(ICommandButtonViewToContractAddInAdapter))) {
+                    return ((ICommandButtonViewToContractAddInAdapter)(object)contract).GetSourceView(); 
+                }
+            }
+            return new ICommandButtonContractToViewAddInAdapter(contract); 
+        }
+
+        /// <summary>
+        /// Creates a contract compatible with an actual contract or zombie with ICommandButtonViewToContractAdapater.
+        /// </summary>
+        /// <param name="view">The ICommandButton view.</param>
+        /// <returns>A contract compatible with the actual contract or a zombie with ICommandButtonViewToContractAdapater.</returns>
+        internal static ICommandButtonContract ViewToContractAdapter(ICommandButton view) 
+        {
+            if (view.GetType().Equals(typeof(ICommandButtonContractToViewAddInAdapter))) {
+                return ((ICommandButtonContractToViewAddInAdapter)(object)view).GetSourceContract(); 
+            }
+            return new ICommandButtonViewToContractAddInAdapter(view); 
+        }
+        #endregion
+    }
+    #endregion
+}

@@ -1,0 +1,219 @@
+using System;
+using System.AddIn.Contract;
+using System.AddIn.Pipeline;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using Agilent.Vee.Extensibility;
+using Agilent.Vee.Contract;
+using VeeKeys = System.Windows.Forms.Keys;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+    /// <summary>
+    /// Allows a Command implementation to expose a ICommandContract contract.
+    /// </summary>
+    public class ICommandViewToContractAddInAdapter : ContractBase, ICommandContract
+    {
+        /// <summary>
+        /// Constructs an ICommandViewToContractAddInAdapter.
+        /// </summary>
+        /// <param name="view">The Command implementation to expose externally as a contract.</param>
+        public ICommandViewToContractAddInAdapter(ICommand view)
+        {
+            m_view = view;
+            m_updatingStateHandlers = new Dictionary<ICancelEventHandlerContract, CancelEventHandler>();
+            m_updatedStateHandlers = new Dictionary<IEventHandlerContract, EventHandler>();
+            m_propertyChangedHandlers = new Dictionary<IPropertyChangedEventHandlerContract, PropertyChangedEventHandler>();
+        } 
+
+        #region ICommandContract Members
+
+        /// <inheritdoc />
+        public string Category 
+		{ 
+			get 
+			{
+                return m_view.Category; 
+			}
+		}
+
+        /// <inheritdoc />
+        public string Name
+        {
+            get
+            {
+                return m_view.Name; 
+            }
+        }
+
+        /// <inheritdoc />
+        public string FullName
+        {
+            get
+            {
+                return m_view.FullName; 
+            }
+        }
+        
+        /// <inheritdoc />
+        public string Caption 
+		{ 
+			get 
+			{
+				return m_view.Caption; 
+			}
+			set 
+			{
+				m_view.Caption = value; 
+			}
+		}
+
+        /// <inheritdoc />
+        public string ToolTipText
+        {
+            get
+            {
+                return m_view.ToolTipText;
+            }
+            set
+            {
+                m_view.ToolTipText = value;
+            }
+        }
+
+        /// <inheritdoc />
+        public bool ToolTipEnabled
+        {
+            get
+            {
+                return m_view.ToolTipEnabled;
+            }
+            set
+            {
+                m_view.ToolTipEnabled = value;
+            }
+        }
+
+        /// <inheritdoc />
+        public bool Enabled 
+		{ 
+			get 
+			{
+				return m_view.Enabled; 
+			}
+			set 
+			{
+				m_view.Enabled = value; 
+			}
+		}
+
+        /// <inheritdoc />
+        public Image Image 
+		{ 
+			get 
+			{
+				return m_view.Image; 
+			}
+			set 
+			{
+				m_view.Image = value; 
+			}
+		}
+
+        /// <inheritdoc />
+        public VeeKeys KeyBinding 
+		{ 
+			get 
+			{
+				return m_view.KeyBinding; 
+			}
+			set 
+			{
+				m_view.KeyBinding = value; 
+			}
+		}
+
+        /// <inheritdoc />
+        public void UpdateState()
+        {
+            m_view.UpdateState(); 
+        }
+
+        /// <inheritdoc />
+        public void UpdatingStateEventAdd(ICancelEventHandlerContract handler)
+        {
+            System.ComponentModel.CancelEventHandler collectionChangedEventHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
+            m_view.UpdatingState += collectionChangedEventHandler;
+            m_updatingStateHandlers[handler] = collectionChangedEventHandler; 
+        }
+
+        /// <inheritdoc />
+        public void UpdatingStateEventRemove(ICancelEventHandlerContract handler)
+        {
+            System.ComponentModel.CancelEventHandler collectionChangedEventHandler;
+            if (m_updatingStateHandlers.TryGetValue(handler, out collectionChangedEventHandler))
+            {
+                m_updatingStateHandlers.Remove(handler);
+                m_view.UpdatingState -= collectionChangedEventHandler; 
+            }
+        }
+
+        /// <inheritdoc />
+        public void UpdatedStateEventAdd(IEventHandlerContract handler)
+        {
+            System.EventHandler collectionChangedEventHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
+            m_view.UpdatedState += collectionChangedEventHandler;
+            m_updatedStateHandlers[handler] = collectionChangedEventHandler; 
+        }
+
+        /// <inheritdoc />
+        public void UpdatedStateEventRemove(IEventHandlerContract handler)
+        {
+            System.EventHandler collectionChangedEventHandler;
+            if (m_updatedStateHandlers.TryGetValue(handler, out collectionChangedEventHandler))
+            {
+                m_updatedStateHandlers.Remove(handler);
+                m_view.UpdatedState -= collectionChangedEventHandler; 
+            }
+        }
+
+        /// <inheritdoc />
+        public void PropertyChangedEventAdd(IPropertyChangedEventHandlerContract handler)
+        {
+            System.ComponentModel.PropertyChangedEventHandler collectionChangedEventHandler = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler;
+            m_view.PropertyChanged += collectionChangedEventHandler;
+            m_propertyChangedHandlers[handler] = collectionChangedEventHandler; 
+        }
+
+        /// <inheritdoc />
+        public void PropertyChangedEventRemove(IPropertyChangedEventHandlerContract handler)
+        {
+            System.ComponentModel.PropertyChangedEventHandler collectionChangedEventHandler;
+            if (m_propertyChangedHandlers.TryGetValue(handler, out collectionChangedEventHandler))
+            {
+                m_propertyChangedHandlers.Remove(handler);
+                m_view.PropertyChanged -= collectionChangedEventHandler; 
+            }
+        }
+
+        #endregion
+
+        #region Internal members
+
+        internal ICommand GetSourceView() {
+            return m_view; 
+        }
+
+        #endregion
+
+        #region Private members
+
+        private ICommand m_view;
+        private Dictionary<ICancelEventHandlerContract, System.ComponentModel.CancelEventHandler> m_updatingStateHandlers;
+        private Dictionary<IEventHandlerContract, System.EventHandler> m_updatedStateHandlers;
+        private Dictionary<IPropertyChangedEventHandlerContract, System.ComponentModel.PropertyChangedEventHandler> m_propertyChangedHandlers;
+
+        #endregion
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Reflection;
+using Agilent.Vee.Contract;
+using System.AddIn.Pipeline;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+    /// <summary>
+    /// Subscriber delegate/method for internally raised events.
+    /// </summary>
+    [AddInAdapter]
+    public class IEventHandlerViewToContractAddInAdapter : ContractBase, IEventHandlerContract
+    {
+        private object m_view;
+        private MethodInfo m_event;
+        /// <summary>
+        /// Subscriber delegate/method for internally raised events.
+        /// </summary>
+        public IEventHandlerViewToContractAddInAdapter(object view, MethodInfo eventInfo)
+        {
+            m_view = view;
+            m_event = eventInfo;
+        }
+        /// <summary>
+        /// Subscriber delegate/method for internally raised events.
+        /// </summary>
+        public void EventHandler(IEventArgsContract eventArgs)
+        {
+            m_event.Invoke(m_view, new object[] { 
+                new EventArgsContractToViewAddInAdapter(eventArgs) });
+        }
+
+        /// <summary>
+        /// Internal method to get the View that was the source of this adapter.
+        /// </summary>
+        internal object GetSourceView()
+        {
+            return (m_view);
+        }
+    }
+}

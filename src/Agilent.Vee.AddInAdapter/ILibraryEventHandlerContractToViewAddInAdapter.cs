@@ -1,0 +1,40 @@
+using System;
+using Agilent.Vee.Contract;
+using System.AddIn.Pipeline;
+using Agilent.Vee.Extensibility;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+    /// <summary>
+    /// Subscriber delegate/method for internally raised events.
+    /// </summary>
+    public class ILibraryEventHandlerContractToViewAddInAdapter
+    {
+        private ILibraryEventHandlerContract m_contract;
+        private ContractHandle m_handle; // Will create a handle to our Contract that lives as long as the Adapter exists.
+        /// <summary>
+        /// Subscriber delegate/method for internally raised events.
+        /// </summary>
+        public ILibraryEventHandlerContractToViewAddInAdapter(ILibraryEventHandlerContract contract)
+        {
+            m_contract = contract;
+            m_handle = new ContractHandle(m_contract); // Default .ctor for ContractHandle makes it value based, to allow the Contract act like a value object.
+        }
+
+        /// <summary>
+        /// Internal method to get the Contract that was the source of this adapter.
+        /// </summary>
+        internal ILibraryEventHandlerContract GetSourceContract()
+        {
+            return m_contract;
+        }
+
+        /// <summary>
+        /// Subscriber delegate/method for internally raised events.
+        /// </summary>
+        public void Handler(object sender, LibraryEventArgs args)
+        {
+            m_contract.EventHandler(Agilent.Vee.AddInSideAdapter.LibraryEventArgsAddInAdapter.ViewToContractAdapter(args));
+        }
+    }
+}

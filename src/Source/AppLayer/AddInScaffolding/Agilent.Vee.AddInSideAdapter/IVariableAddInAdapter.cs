@@ -1,0 +1,62 @@
+using System.AddIn.Pipeline;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+	public class IVariableAddInAdapter
+	{
+		internal static Agilent.Vee.Extensibility.IVariable ContractToViewAdapter(Agilent.Vee.Contract.IVariableContract contract)
+		{
+			System.AddIn.Contract.IContract contract2 = contract.QueryContract("Agilent.Vee.Contract.ILibraryVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+			if (contract2 != null)
+			{
+				return ILibraryVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.ILibraryVariableContract)((object)contract2));
+			}
+
+			contract2 = contract.QueryContract("Agilent.Vee.Contract.IGlobalVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+			if (contract2 != null)
+			{
+				return IGlobalVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.IGlobalVariableContract)((object)contract2));
+			}
+
+			contract2 = contract.QueryContract("Agilent.Vee.Contract.IContextVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+			if (contract2 != null)
+			{
+				return IContextVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.IContextVariableContract)((object)contract2));
+			}
+
+			if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract) && ((object)contract).GetType().Equals(typeof(IVariableViewToContractAddInAdapter)))
+			{
+				return ((IVariableViewToContractAddInAdapter)((object)contract)).GetSourceView();
+			}
+			return new IVariableContractToViewAddInAdapter(contract);
+		}
+
+		internal static Agilent.Vee.Contract.IVariableContract ViewToContractAdapter(Agilent.Vee.Extensibility.IVariable view)
+		{
+			if (((object)view).GetType().Equals(typeof(IVariableContractToViewAddInAdapter)))
+			{
+				return ((IVariableContractToViewAddInAdapter)((object)view)).GetSourceContract();
+			}
+
+			Agilent.Vee.Extensibility.ILibraryVariable libVariable = view as Agilent.Vee.Extensibility.ILibraryVariable;
+			if (libVariable != null)
+			{
+				return new ILibraryVariableViewToContractAddInAdapter(libVariable);
+			}
+
+			Agilent.Vee.Extensibility.IGlobalVariable globalVariable = view as Agilent.Vee.Extensibility.IGlobalVariable;
+			if (globalVariable != null)
+			{
+				return new IGlobalVariableViewToContractAddInAdapter(globalVariable);
+			}
+
+			Agilent.Vee.Extensibility.IContextVariable contextVariable = view as Agilent.Vee.Extensibility.IContextVariable;
+			if (contextVariable != null)
+			{
+				return new IContextVariableViewToContractAddInAdapter(contextVariable);
+			}
+
+			return new IVariableViewToContractAddInAdapter(view);
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using System.AddIn.Contract;
+using System.AddIn.Pipeline;
+using System.Runtime.CompilerServices;
+using System.Runtime.Remoting;
+using System.Security.Permissions;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+  using Extensibility = Agilent.Vee.Extensibility;
+  using Contract = Agilent.Vee.Contract;
+
+  
+  public class UserFunctionEventArgsAddInAdapter
+  { 
+    internal static Extensibility.UserFunctionEventArgs ContractToViewAdapter(Contract.IUserFunctionEventArgsContract contract)
+    {
+      // If the contract is a ContractBase then there is only one way to obtain the associated view object.
+      // If the pipeline were remoting then we could not assume that the object is part of this process
+      // and we would use the old adapter, otherwise it is safe to obtain the view...
+      if (!RemotingServices.IsObjectOutOfAppDomain(contract) && contract.GetType().Equals(typeof (UserFunctionEventArgsViewToContractAddInAdapter)))
+      {
+        return ((UserFunctionEventArgsViewToContractAddInAdapter)contract).GetSourceView();
+      }
+      // This is the base contract so simply wrap and return it.
+      return new UserFunctionEventArgsContractToViewAddInAdapter(contract);
+    }
+    
+    
+    internal static Contract.IUserFunctionEventArgsContract ViewToContractAdapter(Extensibility.UserFunctionEventArgs view)
+    {
+      // If the view itself is an adapter then return the contained contract.
+      if (view.GetType().Equals(typeof (UserFunctionEventArgsContractToViewAddInAdapter)))
+      {
+        return ((UserFunctionEventArgsContractToViewAddInAdapter)view).GetSourceContract();
+      }
+      return new UserFunctionEventArgsViewToContractAddInAdapter(view);
+    }
+  }
+}

@@ -1,0 +1,19 @@
+using Agilent.Vee.Extensibility;
+using Agilent.Vee.Contract;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+    public class DataTypeAddInAdapter
+    {
+        internal static DataType ContractToViewAdapter(DataTypeContract contract)
+        {
+            return contract;
+
+        }
+
+        internal static DataTypeContract ViewToContractAdapter(DataType view)
+        {
+            return view;
+        }
+    }
+}
