@@ -14,13 +14,13 @@ namespace Agilent.Vee.AddInSideAdapter
   { 
     internal static Extensibility.ProductEdition ContractToViewAdapter(Contract.ProductEditionContract contract)
     {
-      return contract;
+      return (Extensibility.ProductEdition)contract;
     }
     
     
     internal static Contract.ProductEditionContract ViewToContractAdapter(Extensibility.ProductEdition view)
     {
-      return view;
+      return (Contract.ProductEditionContract)view;
     }
   }
 }

@@ -14,13 +14,13 @@ namespace Agilent.Vee.AddInSideAdapter
   { 
     internal static Extensibility.VariableScope ContractToViewAdapter(Contract.VariableScopeContract contract)
     {
-      return contract;
+      return (Extensibility.VariableScope)contract;
     }
     
     
     internal static Contract.VariableScopeContract ViewToContractAdapter(Extensibility.VariableScope view)
     {
-      return view;
+      return (Contract.VariableScopeContract)view;
     }
   }
 }

@@ -14,13 +14,13 @@ namespace Agilent.Vee.AddInSideAdapter
   { 
     internal static Extensibility.VariableType ContractToViewAdapter(Contract.VariableTypeContract contract)
     {
-      return contract;
+      return (Extensibility.VariableType)contract;
     }
     
     
     internal static Contract.VariableTypeContract ViewToContractAdapter(Extensibility.VariableType view)
     {
-      return view;
+      return (Contract.VariableTypeContract)view;
     }
   }
 }

@@ -7,13 +7,13 @@ namespace Agilent.Vee.AddInSideAdapter
     {
         internal static DataType ContractToViewAdapter(DataTypeContract contract)
         {
-            return contract;
+            return (DataType)contract;
 
         }
 
         internal static DataTypeContract ViewToContractAdapter(DataType view)
         {
-            return view;
+            return (DataTypeContract)view;
         }
     }
 }

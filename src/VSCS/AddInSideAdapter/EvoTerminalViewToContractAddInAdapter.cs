@@ -2,7 +2,6 @@ using System;
 using System.AddIn.Pipeline;
 
 using Agilent.Vee.Contract;
-using Agilent.Vee.AddInView;
 using Agilent.Vee.Extensibility;
 
 namespace Agilent.Vee.AddInSideAdapter

@@ -7,13 +7,13 @@ namespace Agilent.Vee.AddInSideAdapter
     {
         internal static ExecutionMode ContractToViewAdapter(ExecutionModeContract contract)
         {
-            return contract;
+            return (ExecutionMode)contract;
 
         }
 
         internal static ExecutionModeContract ViewToContractAdapter(ExecutionMode view)
         {
-            return view;
+            return (ExecutionModeContract)view;
         }
     }
 }

@@ -3,7 +3,6 @@ using System.AddIn;
 using System.AddIn.Pipeline;
 using System.Runtime.Remoting;
 
-using Agilent.Vee.AddInView;
 using Agilent.Vee.Contract;
 using Agilent.Vee.Extensibility;
 

@@ -1,10 +1,10 @@
 using System;
 using System.AddIn;
+using System.AddIn.Contract;
 using System.AddIn.Pipeline;
 using System.Collections.Generic;
 using System.Runtime.Remoting;
 
-using Agilent.Vee.AddInView;
 using Agilent.Vee.Contract;
 using Agilent.Vee.Extensibility;
 

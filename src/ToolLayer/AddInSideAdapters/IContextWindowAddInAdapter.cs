@@ -1,0 +1,40 @@
+using System;
+using System.AddIn.Contract;
+using System.AddIn.Pipeline;
+using System.Runtime.CompilerServices;
+using System.Runtime.Remoting;
+using System.Security.Permissions;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+  using Extensibility = Agilent.Vee.Extensibility;
+  using Contract = Agilent.Vee.Contract;
+
+  
+  public class IContextWindowAddInAdapter
+  { 
+    internal static Extensibility.IContextWindow ContractToViewAdapter(Contract.IContextWindowContract contract)
+    {
+      // If the contract is a ContractBase then there is only one way to obtain the associated view object.
+      // If the pipeline were remoting then we could not assume that the object is part of this process
+      // and we would use the old adapter, otherwise it is safe to obtain the view...
+      if (!RemotingServices.IsObjectOutOfAppDomain(contract) && contract.GetType().Equals(typeof (IContextWindowViewToContractAddInAdapter)))
+      {
+        return ((IContextWindowViewToContractAddInAdapter)contract).GetSourceView();
+      }
+      // This is the base contract so simply wrap and return it.
+      return new IContextWindowContractToViewAddInAdapter(contract);
+    }
+    
+    
+    internal static Contract.IContextWindowContract ViewToContractAdapter(Extensibility.IContextWindow view)
+    {
+      // If the view itself is an adapter then return the contained contract.
+      if (view.GetType().Equals(typeof (IContextWindowContractToViewAddInAdapter)))
+      {
+        return ((IContextWindowContractToViewAddInAdapter)view).GetSourceContract();
+      }
+      return new IContextWindowViewToContractAddInAdapter(view);
+    }
+  }
+}

@@ -1,0 +1,47 @@
+using System.AddIn.Contract;
+using System.AddIn.Pipeline;
+using System.Runtime.CompilerServices;
+using System.Runtime.Remoting;
+using System.Security.Permissions;
+
+namespace Agilent.Vee.AddInSideAdapter
+{
+  using Extensibility = Agilent.Vee.Extensibility;
+  using Contract = Agilent.Vee.Contract;
+
+  
+  public class IContextWindowViewToContractAddInAdapter : ContractBase, Contract.IContextWindowContract
+  {
+    private Extensibility.IContextWindow m_view;
+
+  
+    public IContextWindowViewToContractAddInAdapter(Extensibility.IContextWindow view)
+    {
+      this.m_view = view;
+    }
+
+    public Agilent.Vee.Contract.IVeeObjectContract  Model
+    { 
+      get
+      {
+        return IVeeObjectAddInAdapter.ViewToContractAdapter(this.m_view.Model);
+      }
+    }
+
+
+    public string  FullName
+    { 
+      get
+      {
+        return this.m_view.FullName;
+      }
+    }
+
+    // Internal method to get the wrapped view object, this allows internal code
+    // to avoid going through added wrappings when they are unnecessary
+    internal Extensibility.IContextWindow GetSourceView()
+    {
+      return this.m_view;
+    }
+  }
+}
