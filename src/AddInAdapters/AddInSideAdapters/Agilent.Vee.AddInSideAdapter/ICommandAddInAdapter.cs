@@ -54,21 +54,21 @@ namespace Agilent.Vee.AddInSideAdapter
 			ICommandExpanderButton view_asExpanderButton = view as ICommandExpanderButton;
 			if (view_asExpanderButton != null)
 			{
-				return new ICommandExpanderButtonViewToContractAddInAdapter(view_asExpanderButton);
+				return ICommandExpanderButtonAddInAdapter.ViewToContractAdapter(view_asExpanderButton);
 			}
 
 			// Return the button adapter if the view object is a button.
 			ICommandButton view_asButton = view as ICommandButton;
 			if (view_asButton != null)
 			{
-				return new ICommandButtonViewToContractAddInAdapter(view_asButton);
+				return ICommandButtonAddInAdapter.ViewToContractAdapter(view_asButton);
 			}
 
 			// Return the popup button adapter if the view object is a popup button.
 			ICommandPopupButton view_asPopupButton = view as ICommandPopupButton;
 			if (view_asPopupButton != null)
 			{
-				return new ICommandPopupButtonViewToContractAddInAdapter(view_asPopupButton);
+				return ICommandPopupButtonAddInAdapter.ViewToContractAdapter(view_asPopupButton);
 			}
 
 			return new ICommandViewToContractAddInAdapter(view);
