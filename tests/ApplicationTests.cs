@@ -34,5 +34,29 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                     "closing Bench\nclosed, now Untitled\n", addIn.Log);
             }
         }
+
+        [Fact]
+        public void AnAddInReadsAndSetsTheStartupProjectsExecutionModeAndMergesFiles()
+        {
+            using (TestAddIn addIn = new TestAddIn())
+            {
+                addIn.InAddIn(() =>
+                {
+                    IProject project = RecordingAddIn.Application.Solution.StartupProject;
+                    project.ExecutionModeChanged += (s, e) => RecordingAddIn.Log("changed to " + e.ExecutionMode);
+                    RecordingAddIn.Log(project.Solution.Name + " " + project.ExecutionMode + " " + project.CodeModel.Project.GetExecutionModeName());
+                    project.ExecutionMode = ExecutionMode.Vee4;
+                    RecordingAddIn.Log(project.GetExecutionModeName());
+                    project.Merge("filter.vee");
+                    project.MergeLibrary("math.vee");
+                });
+                Project veeProject = (Project)addIn.Vee.Solution.StartupProject;
+                veeProject.ExecutionMode = ExecutionMode.Vee5;
+
+                Assert.Equal("Untitled Vee6 VEE 6\nchanged to Vee4\nVEE 4\nchanged to Vee5\n", addIn.Log);
+                Assert.Equal(new[] { "filter.vee" }, veeProject.MergedFiles);
+                Assert.Equal(new[] { "math.vee" }, veeProject.MergedLibraries);
+            }
+        }
     }
 }
