@@ -24,7 +24,7 @@ public class ToolWindowCancelEventArgsContractToViewAddInAdapter : Agilent.Vee.E
 			return this.m_contract.ToolWindowId;
 		}
 	}
-	public bool Cancel
+	public override bool Cancel
 	{
 		get
 		{
