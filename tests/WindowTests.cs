@@ -147,17 +147,6 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 Assert.Equal("second Watch\nfirst Properties\n", addIn.Log);
             }
         }
-
-        [Fact]
-        public void AnAddInLookingUpAToolWindowVeeDoesNotHaveGetsVeesArgumentException()
-        {
-            using (TestAddIn addIn = new TestAddIn())
-            {
-                addIn.InAddIn(() => WindowAddIn.LogThrown(() => RecordingAddIn.Application.WindowManager.ToolWindows[WindowAddIn.Watch].Activate()));
-
-                Assert.Equal("ArgumentException: VEE has no tool window " + WindowAddIn.Watch + ".\n", addIn.Log);
-            }
-        }
     }
 
     public class OutputWindowTests
@@ -197,13 +186,18 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
         }
 
         [Fact]
-        public void AnAddInGettingAPaneVeeDoesNotHaveGetsVeesArgumentException()
+        public void AnAddInLookingUpAToolWindowOrAPaneVeeDoesNotHaveGetsVeesArgumentException()
         {
             using (TestAddIn addIn = new TestAddIn())
             {
-                addIn.InAddIn(() => WindowAddIn.LogThrown(() => RecordingAddIn.Application.OutputWindow.GetPane("Build")));
+                addIn.InAddIn(() =>
+                {
+                    WindowAddIn.LogThrown(() => RecordingAddIn.Application.WindowManager.ToolWindows[WindowAddIn.Watch].Activate());
+                    WindowAddIn.LogThrown(() => RecordingAddIn.Application.OutputWindow.GetPane("Build"));
+                });
 
-                Assert.Equal("ArgumentException: The output window has no pane named 'Build'.\n", addIn.Log);
+                Assert.Equal("ArgumentException: VEE has no tool window " + WindowAddIn.Watch + ".\n" +
+                    "ArgumentException: The output window has no pane named 'Build'.\n", addIn.Log);
             }
         }
     }
