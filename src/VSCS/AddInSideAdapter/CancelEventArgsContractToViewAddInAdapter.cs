@@ -8,7 +8,7 @@ namespace Agilent.Vee.AddInSideAdapter
         private Agilent.Vee.Contract.ICancelEventArgsContract m_contract;
         private ContractHandle m_handle;
 
-        public CancelEventArgsContractToViewAddInAdapter(Agilent.Vee.Contract.ICancelEventArgsContract contract)
+        public CancelEventArgsContractToViewAddInAdapter(Agilent.Vee.Contract.ICancelEventArgsContract contract) : base(contract.Cancel)
         {
             m_contract = contract;
             m_handle = new ContractHandle(m_contract);

@@ -20,7 +20,9 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void EventHandler(ICancelEventArgsContract eventArgs)
         {
-            m_event.Invoke(m_view, new Object[] { new CancelEventArgsContractToViewAddInAdapter(eventArgs) });
+            System.ComponentModel.CancelEventArgs args = new CancelEventArgsContractToViewAddInAdapter(eventArgs);
+            m_event.Invoke(m_view, new Object[] { args });
+            eventArgs.Cancel = args.Cancel;
         }
         internal Object GetSourceView()
         {
