@@ -389,12 +389,10 @@ namespace Vee
 
         public string Name { get; private set; }
         public ICommandLinkCollection CommandLinks { get; } = new CommandLinkCollection();
-        /// <summary>Where the menu was last shown.</summary>
-        public Point? ShownAt { get; private set; }
 
+        /// <summary>VEE shows no menu here: an add-in reaches it only through WPF interop, which Mono lacks.</summary>
         public void Show(Control ownerControl, Point location)
         {
-            ShownAt = location;
         }
     }
 }
