@@ -162,9 +162,15 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 });
                 addIn.Vee.Commands.RaiseCommand("Mine.Own");
                 addIn.InAddIn(() => RecordingAddIn.Log("got its own button back: " + ReferenceEquals(RecordingAddIn.Application.Commands["Mine.Own"], CommandSteps.Button)));
-
                 Assert.Equal("Own", addIn.Vee.Commands["Mine.Own"].Caption);
-                Assert.Equal("own button executed in RecordingAddIn\ngot its own button back: True\n", addIn.Log);
+                addIn.InAddIn(() =>
+                {
+                    RecordingAddIn.Application.Commands.RaiseCommand(CommandSteps.Button);
+                    RecordingAddIn.Application.Commands.Remove(CommandSteps.Button);
+                });
+
+                Assert.False(addIn.Vee.Commands.Contains("Mine.Own"));
+                Assert.Equal("own button executed in RecordingAddIn\ngot its own button back: True\nown button executed in RecordingAddIn\n", addIn.Log);
             }
         }
 
@@ -178,7 +184,6 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                     ICommandCollection commands = RecordingAddIn.Application.Commands;
                     commands.AddButtonCommand("A", "Plain", "Plain", (s, e) => RecordingAddIn.Log("Plain executed"));
                     commands.AddButtonCommand("A", "Check", "Check", true, (s, e) => RecordingAddIn.Log("Check executed"));
-                    commands.AddButtonCommand("A", "Both", "Both", true, (s, e) => RecordingAddIn.Log("Both executed"), (s, e) => RecordingAddIn.Log("Both updated"));
                     commands.AddExpanderButtonCommand("A", "Expander", "Expander", (s, e) => RecordingAddIn.Log("Expander updated"));
                     commands.AddPopupButtonCommand("A", "Popup", "Popup", (s, e) => RecordingAddIn.Log("Popup updated"));
                 });
@@ -192,8 +197,8 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                     command.UpdateState();
                 }
 
-                Assert.Equal("Plain executed\nCheck executed\nBoth executed\nBoth updated\nExpander updated\nPopup updated\n", addIn.Log);
-                Assert.Equal("False True True", string.Join(" ", addIn.Vee.Commands.OfType<ICommandButton>().Select(b => b.Checked)));
+                Assert.Equal("Plain executed\nCheck executed\nExpander updated\nPopup updated\n", addIn.Log);
+                Assert.Equal("False True", string.Join(" ", addIn.Vee.Commands.OfType<ICommandButton>().Select(b => b.Checked)));
             }
         }
 

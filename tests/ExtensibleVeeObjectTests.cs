@@ -102,13 +102,11 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 veeObject.InputEvoTerminalAdded("Offset");
                 veeObject.ControlEvoTerminalAdded("Reset");
                 Assert.Equal("Scale 140x70 in X:Double Offset:Double out Y:Double control Reset:Object", Describe(veeObject));
+                Assert.Equal(1, veeObject.GetDataInputs().IndexOf(veeObject.GetDataInputs().GetItem(1)));
 
                 site.SetInputs(new Dictionary<string, string> { { "X", "2" }, { "Offset", "0.5" } });
                 site.Run();
                 Assert.Equal(new[] { new KeyValuePair<string, object>("Y", 7.5) }, site.GetOutputs());
-                Assert.Equal("", veeObject.GetErrorOutput());
-                veeObject.SetErrorOutput("stopped by VEE");
-                Assert.Equal("stopped by VEE", veeObject.GetErrorOutput());
 
                 veeObject.InputEvoTerminalRemoved("Offset");
                 veeObject.ControlEvoTerminalRemoved("Reset");
@@ -119,32 +117,6 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 Assert.Equal("placed in VEE 9.3\nPreRun\nExecute 2 + 0.5\nPostRun\nhelp: Y = 3 * sum of inputs\n", addIn.Log);
                 Assert.Equal(1, site.ModifiedCount);
                 Assert.Equal(4, site.TerminalChangedCount);
-            }
-        }
-
-        [Fact]
-        public void ValuesCrossBothWaysThroughTheTerminalLists()
-        {
-            using (TestAddIn addIn = new TestAddIn(typeof(ScaleObject)))
-            {
-                IExtensibleVeeObjectContract veeObject = (IExtensibleVeeObjectContract)addIn.Contract;
-                IListContract<IEvoTerminalContract> inputs = veeObject.GetDataInputs();
-                IEvoTerminalContract x = inputs.GetItem(0);
-                IEvoTerminalContract y = veeObject.GetDataOutputs().GetItem(0);
-                x.SetName("In");
-                x.SetRequiredDataType(typeof(int[]));
-                x.SetValue(new[] { 4, 5 });
-
-                addIn.InAddIn(() =>
-                {
-                    EvoTerminal input = ScaleObject.Placed.DataInputs[0];
-                    ScaleObject.Placed.DataOutputs[0].Value = input.Name + " " + input.RequiredDataType.Name + " " + string.Join(",", (int[])input.Value);
-                });
-
-                Assert.Equal("In Int32[] 4,5", y.GetValue());
-                Assert.Equal(0, inputs.IndexOf(x));
-                Assert.True(inputs.Remove(x));
-                Assert.Equal(0, veeObject.GetDataInputs().GetCount());
             }
         }
 

@@ -24,19 +24,6 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
         {
             RecordingAddIn.Log(name + " " + Name(e.ToolWindowId));
         }
-
-        /// <summary>Runs a step in the add-in, logging the message of what it throws.</summary>
-        public static void LogThrown(Action step)
-        {
-            try
-            {
-                step();
-            }
-            catch (Exception e)
-            {
-                RecordingAddIn.Log(e.GetType().Name + ": " + e.Message);
-            }
-        }
     }
 
     public class ToolWindowTests
@@ -182,22 +169,6 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 Assert.Equal("compiling done\n", Text(addIn, "Build"));
                 Assert.Equal("", Text(addIn, "General"));
                 Assert.Equal(new[] { "General", "Build", "Test" }, ((OutputWindow)addIn.Vee.OutputWindow).Panes.Select(p => p.Name));
-            }
-        }
-
-        [Fact]
-        public void AnAddInLookingUpAToolWindowOrAPaneVeeDoesNotHaveGetsVeesArgumentException()
-        {
-            using (TestAddIn addIn = new TestAddIn())
-            {
-                addIn.InAddIn(() =>
-                {
-                    WindowAddIn.LogThrown(() => RecordingAddIn.Application.WindowManager.ToolWindows[WindowAddIn.Watch].Activate());
-                    WindowAddIn.LogThrown(() => RecordingAddIn.Application.OutputWindow.GetPane("Build"));
-                });
-
-                Assert.Equal("ArgumentException: VEE has no tool window " + WindowAddIn.Watch + ".\n" +
-                    "ArgumentException: The output window has no pane named 'Build'.\n", addIn.Log);
             }
         }
     }

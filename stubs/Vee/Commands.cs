@@ -142,7 +142,7 @@ namespace Vee
 
         public void Remove(ICommand command)
         {
-            if (!m_commands.Remove(command))
+            if (m_commands.RemoveAll(c => c.FullName == command.FullName) == 0)
             {
                 throw new ArgumentException("The command is not one of VEE's commands.");
             }
@@ -226,8 +226,8 @@ namespace Vee
         /// <summary>VEE executes one of its button commands.</summary>
         public void RaiseCommand(ICommand command)
         {
-            ICommandButton button = command as ICommandButton;
-            if (button == null || !m_commands.Contains(command))
+            ICommandButton button = Contains(command.FullName) ? this[command.FullName] as ICommandButton : null;
+            if (button == null)
             {
                 throw new ArgumentException("The command is not one of VEE's button commands.");
             }
