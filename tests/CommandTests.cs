@@ -186,6 +186,7 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                     commands.AddButtonCommand("A", "Check", "Check", true, (s, e) => RecordingAddIn.Log("Check executed"));
                     commands.AddExpanderButtonCommand("A", "Expander", "Expander", (s, e) => RecordingAddIn.Log("Expander updated"));
                     commands.AddPopupButtonCommand("A", "Popup", "Popup", (s, e) => RecordingAddIn.Log("Popup updated"));
+                    commands.AddButtonCommand("A", "Late", "Late", false, null, (s, e) => RecordingAddIn.Log("Late updated")).Executed += (s, e) => RecordingAddIn.Log("Late executed");
                 });
                 foreach (ICommand command in addIn.Vee.Commands)
                 {
@@ -197,8 +198,8 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                     command.UpdateState();
                 }
 
-                Assert.Equal("Plain executed\nCheck executed\nExpander updated\nPopup updated\n", addIn.Log);
-                Assert.Equal("False True", string.Join(" ", addIn.Vee.Commands.OfType<ICommandButton>().Select(b => b.Checked)));
+                Assert.Equal("Plain executed\nCheck executed\nExpander updated\nPopup updated\nLate executed\nLate updated\n", addIn.Log);
+                Assert.Equal("False True False", string.Join(" ", addIn.Vee.Commands.OfType<ICommandButton>().Select(b => b.Checked)));
             }
         }
 

@@ -96,7 +96,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             ICommandPopupButton popupButtonCommand = AddPopupButtonCommand(category, name, caption);
 
-            popupButtonCommand.UpdatedState += updatedHandler;
+            if (updatedHandler != null) popupButtonCommand.UpdatedState += updatedHandler;
 
             return popupButtonCommand;
         }
@@ -110,7 +110,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             ICommandExpanderButton expanderButtonCommand = AddExpanderButtonCommand(category, name, caption);
 
-            expanderButtonCommand.UpdatedState += updatedHandler;
+            if (updatedHandler != null) expanderButtonCommand.UpdatedState += updatedHandler;
 
             return expanderButtonCommand;
         }
@@ -129,7 +129,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             ICommandButton buttonCommand = AddButtonCommand(category, name, caption);
 
-            buttonCommand.Executed += executedHandler;
+            if (executedHandler != null) buttonCommand.Executed += executedHandler;
 
             return buttonCommand;
         }
@@ -143,7 +143,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             ICommandButton buttonCommand = AddButtonCommand(category, name, caption, checkable);
 
-            buttonCommand.Executed += executedHandler;
+            if (executedHandler != null) buttonCommand.Executed += executedHandler;
 
             return buttonCommand;
         }
@@ -152,8 +152,8 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             ICommandButton buttonCommand = AddButtonCommand(category, name, caption, checkable);
 
-            buttonCommand.Executed += executedHandler;
-            buttonCommand.UpdatedState += updatedHandler;
+            if (executedHandler != null) buttonCommand.Executed += executedHandler;
+            if (updatedHandler != null) buttonCommand.UpdatedState += updatedHandler;
 
             return buttonCommand;
         }
