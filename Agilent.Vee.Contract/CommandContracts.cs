@@ -82,7 +82,7 @@ namespace Agilent.Vee.Contract
 
     public interface ICommandBarCollectionContract : IContract, IEnumerable<ICommandBarContract>
     {
-        ICommandBarContract this[string index] { get; }
+        ICommandBarContract this[string name] { get; }
         ICommandBarContract AddToolBar(string name);
         ICommandBarContract RemoveToolBar(string name);
     }

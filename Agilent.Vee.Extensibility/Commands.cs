@@ -79,7 +79,7 @@ namespace Agilent.Vee.Extensibility
 
     public interface ICommandBarCollection : IEnumerable<ICommandBar>
     {
-        ICommandBar this[string index] { get; }
+        ICommandBar this[string name] { get; }
         ICommandBar AddToolBar(string name);
         ICommandBar RemoveToolBar(string name);
     }

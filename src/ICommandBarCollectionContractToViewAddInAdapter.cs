@@ -24,11 +24,11 @@ namespace Agilent.Vee.AddInSideAdapter
         #region ICommandBarCollection Members
 
         /// <inheritdoc />
-        public ICommandBar this[string index]  
+        public ICommandBar this[string name]  
         { 
             get 
             {
-                return ICommandBarAddInAdapter.ContractToViewAdapter(m_contract[index]); 
+                return ICommandBarAddInAdapter.ContractToViewAdapter(m_contract[name]); 
             }
         }
 

@@ -21,11 +21,11 @@ namespace Agilent.Vee.AddInSideAdapter
         }
 
         /// <inheritdoc />
-        public ICommandBarContract this[string index]
+        public ICommandBarContract this[string name]
         {
             get
             {
-                return ICommandBarAddInAdapter.ViewToContractAdapter(m_view[index]); 
+                return ICommandBarAddInAdapter.ViewToContractAdapter(m_view[name]); 
             }
         }
 

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using Agilent.Vee.Extensibility;
 using Agilent.Vee.Contract;
-using VeeKeys = System.Windows.Forms.Keys;
+using Keys = System.Windows.Forms.Keys;
 
 namespace Agilent.Vee.AddInSideAdapter
 {
@@ -122,7 +122,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		}
 
         /// <inheritdoc />
-        public VeeKeys KeyBinding 
+        public Keys KeyBinding 
 		{ 
 			get 
 			{
@@ -143,57 +143,57 @@ namespace Agilent.Vee.AddInSideAdapter
         /// <inheritdoc />
         public void UpdatingStateEventAdd(ICancelEventHandlerContract handler)
         {
-            System.ComponentModel.CancelEventHandler collectionChangedEventHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
-            m_view.UpdatingState += collectionChangedEventHandler;
-            m_updatingStateHandlers[handler] = collectionChangedEventHandler; 
+            System.ComponentModel.CancelEventHandler viewHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
+            m_view.UpdatingState += viewHandler;
+            m_updatingStateHandlers[handler] = viewHandler; 
         }
 
         /// <inheritdoc />
         public void UpdatingStateEventRemove(ICancelEventHandlerContract handler)
         {
-            System.ComponentModel.CancelEventHandler collectionChangedEventHandler;
-            if (m_updatingStateHandlers.TryGetValue(handler, out collectionChangedEventHandler))
+            System.ComponentModel.CancelEventHandler viewHandler;
+            if (m_updatingStateHandlers.TryGetValue(handler, out viewHandler))
             {
                 m_updatingStateHandlers.Remove(handler);
-                m_view.UpdatingState -= collectionChangedEventHandler; 
+                m_view.UpdatingState -= viewHandler; 
             }
         }
 
         /// <inheritdoc />
         public void UpdatedStateEventAdd(IEventHandlerContract handler)
         {
-            System.EventHandler collectionChangedEventHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
-            m_view.UpdatedState += collectionChangedEventHandler;
-            m_updatedStateHandlers[handler] = collectionChangedEventHandler; 
+            System.EventHandler viewHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
+            m_view.UpdatedState += viewHandler;
+            m_updatedStateHandlers[handler] = viewHandler; 
         }
 
         /// <inheritdoc />
         public void UpdatedStateEventRemove(IEventHandlerContract handler)
         {
-            System.EventHandler collectionChangedEventHandler;
-            if (m_updatedStateHandlers.TryGetValue(handler, out collectionChangedEventHandler))
+            System.EventHandler viewHandler;
+            if (m_updatedStateHandlers.TryGetValue(handler, out viewHandler))
             {
                 m_updatedStateHandlers.Remove(handler);
-                m_view.UpdatedState -= collectionChangedEventHandler; 
+                m_view.UpdatedState -= viewHandler; 
             }
         }
 
         /// <inheritdoc />
         public void PropertyChangedEventAdd(IPropertyChangedEventHandlerContract handler)
         {
-            System.ComponentModel.PropertyChangedEventHandler collectionChangedEventHandler = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler;
-            m_view.PropertyChanged += collectionChangedEventHandler;
-            m_propertyChangedHandlers[handler] = collectionChangedEventHandler; 
+            System.ComponentModel.PropertyChangedEventHandler viewHandler = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler;
+            m_view.PropertyChanged += viewHandler;
+            m_propertyChangedHandlers[handler] = viewHandler; 
         }
 
         /// <inheritdoc />
         public void PropertyChangedEventRemove(IPropertyChangedEventHandlerContract handler)
         {
-            System.ComponentModel.PropertyChangedEventHandler collectionChangedEventHandler;
-            if (m_propertyChangedHandlers.TryGetValue(handler, out collectionChangedEventHandler))
+            System.ComponentModel.PropertyChangedEventHandler viewHandler;
+            if (m_propertyChangedHandlers.TryGetValue(handler, out viewHandler))
             {
                 m_propertyChangedHandlers.Remove(handler);
-                m_view.PropertyChanged -= collectionChangedEventHandler; 
+                m_view.PropertyChanged -= viewHandler; 
             }
         }
 

@@ -7,18 +7,18 @@ namespace Agilent.Vee.AddInSideAdapter
     {
         internal static IContext ContractToViewAdapter(IContextContract contract)
         {
-            System.AddIn.Contract.IContract type = contract.QueryContract("Agilent.Vee.Contract.IUserFunctionContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+            System.AddIn.Contract.IContract queryContract = contract.QueryContract("Agilent.Vee.Contract.IUserFunctionContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
 
-            if (type != null)
+            if (queryContract != null)
             {
-                return IUserFunctionAddInAdapter.ContractToViewAdapter((IUserFunctionContract)type);
+                return IUserFunctionAddInAdapter.ContractToViewAdapter((IUserFunctionContract)queryContract);
             }
 
-            type = contract.QueryContract("Agilent.Vee.Contract.IUserObjectContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+            queryContract = contract.QueryContract("Agilent.Vee.Contract.IUserObjectContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
 
-            if (type != null)
+            if (queryContract != null)
             {
-                return IUserObjectAddInAdapter.ContractToViewAdapter((IUserObjectContract)type);
+                return IUserObjectAddInAdapter.ContractToViewAdapter((IUserObjectContract)queryContract);
             }
 
             bool isLocal = !System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract);

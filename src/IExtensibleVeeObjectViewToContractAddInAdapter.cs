@@ -23,7 +23,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 
 		private IExtensibleVeeObject m_view;
-		private Dictionary<IEventHandlerContract, EventHandler> ModifiedSet_handlers;
+		private Dictionary<IEventHandlerContract, EventHandler> m_modifiedSetHandlers;
 		private Dictionary<IEventHandlerContract, EventHandler> m_terminalChangedHandlers;
 
 
@@ -42,7 +42,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		public IExtensibleVeeObjectViewToContractAddInAdapter(IExtensibleVeeObject extensibleVeeObject)
 		{
 			m_view = extensibleVeeObject;
-			ModifiedSet_handlers = new Dictionary<IEventHandlerContract,EventHandler>();
+			m_modifiedSetHandlers = new Dictionary<IEventHandlerContract,EventHandler>();
 			m_terminalChangedHandlers = new Dictionary<IEventHandlerContract, EventHandler>();
 
 		}
@@ -213,7 +213,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		{
 			EventHandler asEventHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.ModifiedSet += asEventHandler;
-			ModifiedSet_handlers[handler] = asEventHandler;
+			m_modifiedSetHandlers[handler] = asEventHandler;
 		}
 
 
@@ -221,9 +221,9 @@ namespace Agilent.Vee.AddInSideAdapter
 		public virtual void ModifiedSetEventRemove(IEventHandlerContract handler)
 		{
 			EventHandler asEventHandler;
-			if (ModifiedSet_handlers.TryGetValue(handler, out asEventHandler))
+			if (m_modifiedSetHandlers.TryGetValue(handler, out asEventHandler))
 			{
-				ModifiedSet_handlers.Remove(handler);
+				m_modifiedSetHandlers.Remove(handler);
 				m_view.ModifiedSet -= asEventHandler;
 			}
 		}

@@ -153,7 +153,7 @@ namespace Agilent.Vee.AddInSideAdapter
             get
             {
                 return CollectionAdapters.ToIList(m_contract.LibraryVariables,
-                  vc => ILibraryVariableAddInAdapter.ContractToViewAdapter(vc), ln => ILibraryVariableAddInAdapter.ViewToContractAdapter(ln));
+                  vc => ILibraryVariableAddInAdapter.ContractToViewAdapter(vc), vv => ILibraryVariableAddInAdapter.ViewToContractAdapter(vv));
             }
         }
         public ICodeModel     CodeModel
@@ -204,7 +204,7 @@ namespace Agilent.Vee.AddInSideAdapter
             get
             {
                 return CollectionAdapters.ToIList(m_contract.Functions,
-                  vc => IFunctionAddInAdapter.ContractToViewAdapter(vc), ln => IFunctionAddInAdapter.ViewToContractAdapter(ln));
+                  vc => IFunctionAddInAdapter.ContractToViewAdapter(vc), vv => IFunctionAddInAdapter.ViewToContractAdapter(vv));
             }
         }
 

@@ -7,11 +7,11 @@ namespace Agilent.Vee.AddInSideAdapter
     {
         internal static IUserObject ContractToViewAdapter(IUserObjectContract contract)
         {
-            System.AddIn.Contract.IContract type = contract.QueryContract("Agilent.Vee.Contract.IMainUserObjectContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+            System.AddIn.Contract.IContract queryContract = contract.QueryContract("Agilent.Vee.Contract.IMainUserObjectContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
 
-            if (type != null)
+            if (queryContract != null)
             {
-                return IMainUserObjectAddInAdapter.ContractToViewAdapter((IMainUserObjectContract)type);
+                return IMainUserObjectAddInAdapter.ContractToViewAdapter((IMainUserObjectContract)queryContract);
             }
 
             bool isLocal = !System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract);

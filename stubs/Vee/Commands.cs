@@ -284,14 +284,14 @@ namespace Vee
     {
         private readonly List<ICommandBar> m_toolBars = new List<ICommandBar>();
 
-        public ICommandBar this[string index]
+        public ICommandBar this[string name]
         {
             get
             {
-                ICommandBar toolBar = m_toolBars.Find(t => t.Name == index);
+                ICommandBar toolBar = m_toolBars.Find(t => t.Name == name);
                 if (toolBar == null)
                 {
-                    throw new ArgumentException("VEE has no tool bar named '" + index + "'.");
+                    throw new ArgumentException("VEE has no tool bar named '" + name + "'.");
                 }
                 return toolBar;
             }
