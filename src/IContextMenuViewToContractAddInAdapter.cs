@@ -33,7 +33,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void Show(System.AddIn.Contract.INativeHandleContract ownerControl, Point location)
         {
-            m_view.Show(ownerControl!=null? new System.Windows.Forms.Integration.ElementHost(){Child= (System.Windows.UIElement)System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter(ownerControl)} : null, location);
+            m_view.Show(ownerControl!=null? new System.Windows.Forms.Integration.ElementHost(){Child= System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter(ownerControl)} : null, location);
         }
 
         internal IContextMenu GetSourceView()

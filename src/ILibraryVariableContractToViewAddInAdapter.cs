@@ -34,35 +34,35 @@ namespace Agilent.Vee.AddInSideAdapter
         /// </summary>
 		public string Name 
 		{
-			get { return ((IVariableContract)m_contract).Name; }
+			get { return m_contract.Name; }
 		}
         /// <summary>
         /// Returns the variable scope.
         /// </summary>
         public VariableScope Scope
         {
-			get { return Agilent.Vee.AddInSideAdapter.VariableScopeAddInAdapter.ContractToViewAdapter(((IVariableContract)m_contract).Scope); }
+			get { return Agilent.Vee.AddInSideAdapter.VariableScopeAddInAdapter.ContractToViewAdapter(m_contract.Scope); }
         }
         /// <summary>
         /// Returns the variable type.
         /// </summary>
         public VariableType Type
         {
-			get { return Agilent.Vee.AddInSideAdapter.VariableTypeAddInAdapter.ContractToViewAdapter(((IVariableContract)m_contract).Type); }
+			get { return Agilent.Vee.AddInSideAdapter.VariableTypeAddInAdapter.ContractToViewAdapter(m_contract.Type); }
         }
         /// <summary>
         /// Returns the variable's number of dimensions.
         /// </summary>
 		public int Dimension 
 		{
-			get { return ((IVariableContract)m_contract).Dimension; }
+			get { return m_contract.Dimension; }
 		}
         /// <summary>
         /// Displays the variable in the Variable Viewer if the host supports it.
         /// </summary>
 		public void ViewVariable() 
 		{
-			((IVariableContract)m_contract).ViewVariable();
+			m_contract.ViewVariable();
 		}
 
         /// <summary>

@@ -33,35 +33,35 @@ namespace Agilent.Vee.AddInSideAdapter
         /// </summary>
 		public string Name 
 		{
-			get { return ((IVariable)m_view).Name; }
+			get { return m_view.Name; }
 		}
         /// <summary>
         /// Returns the variable scope.
         /// </summary>
         public VariableScopeContract Scope
         {
-			get { return Agilent.Vee.AddInSideAdapter.VariableScopeAddInAdapter.ViewToContractAdapter(((IVariable)m_view).Scope); }
+			get { return Agilent.Vee.AddInSideAdapter.VariableScopeAddInAdapter.ViewToContractAdapter(m_view.Scope); }
         }
         /// <summary>
         /// Returns the variable type.
         /// </summary>
 		public VariableTypeContract Type
         {
-			get { return Agilent.Vee.AddInSideAdapter.VariableTypeAddInAdapter.ViewToContractAdapter(((IVariable)m_view).Type); }
+			get { return Agilent.Vee.AddInSideAdapter.VariableTypeAddInAdapter.ViewToContractAdapter(m_view.Type); }
         }
         /// <summary>
         /// Returns the variable's number of dimensions.
         /// </summary>
 		public int Dimension 
 		{
-			get { return ((IVariable)m_view).Dimension; }
+			get { return m_view.Dimension; }
 		}
         /// <summary>
         /// Displays the variable in the Variable Viewer if the host supports it.
         /// </summary>
 		public void ViewVariable() 
 		{
-			((IVariable)m_view).ViewVariable();
+			m_view.ViewVariable();
 		}
 
         /// <summary>

@@ -121,7 +121,7 @@ namespace Agilent.Vee.AddInSideAdapter
         public IMainUserObjectContractToViewAddInAdapter(IMainUserObjectContract contract)
         {
             this.m_contract = contract;
-            this.m_handle = new ContractHandle((IContract)this.m_contract);
+            this.m_handle = new ContractHandle(this.m_contract);
             this.m_veeObjectAddedHandler = new IVeeObjectEventHandlerViewToContractAddInAdapter(this, IMainUserObjectContractToViewAddInAdapter.s_veeObjectAddedEventAddFire);
             this.m_veeObjectDeletedHandler = new IVeeObjectEventHandlerViewToContractAddInAdapter(this, IMainUserObjectContractToViewAddInAdapter.s_veeObjectDeletedEventAddFire);
             this.m_contextVariableAddedHandler = new IVariableEventHandlerViewToContractAddInAdapter(this, IMainUserObjectContractToViewAddInAdapter.s_contextVariableAddedEventAddFire);
@@ -133,7 +133,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IContextWindow)IContextWindowAddInAdapter.ContractToViewAdapter(this.m_contract.ContextWindow);
+                return IContextWindowAddInAdapter.ContractToViewAdapter(this.m_contract.ContextWindow);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IList<IVeeObject>)CollectionAdapters.ToIList<IVeeObjectContract, IVeeObject>(this.m_contract.VeeObjects, new Converter<IVeeObjectContract, IVeeObject>(IVeeObjectAddInAdapter.ContractToViewAdapter), new Converter<IVeeObject, IVeeObjectContract>(IVeeObjectAddInAdapter.ViewToContractAdapter));
+                return CollectionAdapters.ToIList<IVeeObjectContract, IVeeObject>(this.m_contract.VeeObjects, new Converter<IVeeObjectContract, IVeeObject>(IVeeObjectAddInAdapter.ContractToViewAdapter), new Converter<IVeeObject, IVeeObjectContract>(IVeeObjectAddInAdapter.ViewToContractAdapter));
             }
         }
 
@@ -157,7 +157,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IList<IContextVariable>)CollectionAdapters.ToIList<IContextVariableContract, IContextVariable>(this.m_contract.ContextVariables, new Converter<IContextVariableContract, IContextVariable>(IContextVariableAddInAdapter.ContractToViewAdapter), new Converter<IContextVariable, IContextVariableContract>(IContextVariableAddInAdapter.ViewToContractAdapter));
+                return CollectionAdapters.ToIList<IContextVariableContract, IContextVariable>(this.m_contract.ContextVariables, new Converter<IContextVariableContract, IContextVariable>(IContextVariableAddInAdapter.ContractToViewAdapter), new Converter<IContextVariable, IContextVariableContract>(IContextVariableAddInAdapter.ViewToContractAdapter));
             }
         }
 
@@ -165,7 +165,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IConnections)IConnectionsAddInAdapter.ContractToViewAdapter(this.m_contract.Connections);
+                return IConnectionsAddInAdapter.ContractToViewAdapter(this.m_contract.Connections);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (ICodeModel)ICodeModelAddInAdapter.ContractToViewAdapter(this.m_contract.CodeModel);
+                return ICodeModelAddInAdapter.ContractToViewAdapter(this.m_contract.CodeModel);
             }
         }
 
@@ -213,7 +213,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IContext)IContextAddInAdapter.ContractToViewAdapter(this.m_contract.Context);
+                return IContextAddInAdapter.ContractToViewAdapter(this.m_contract.Context);
             }
         }
 
@@ -233,31 +233,31 @@ namespace Agilent.Vee.AddInSideAdapter
         protected void FireVeeObjectAdded(VeeObjectEventArgs args)
         {
             if (this.m_veeObjectAdded != null)
-                this.m_veeObjectAdded((object)this, args);
+                this.m_veeObjectAdded(this, args);
         }
 
         protected void FireVeeObjectDeleted(VeeObjectEventArgs args)
         {
             if (this.m_veeObjectDeleted != null)
-                this.m_veeObjectDeleted((object)this, args);
+                this.m_veeObjectDeleted(this, args);
         }
 
         protected void FireContextVariableAdded(VariableEventArgs args)
         {
             if (this.m_contextVariableAdded != null)
-                this.m_contextVariableAdded((object)this, args);
+                this.m_contextVariableAdded(this, args);
         }
 
         protected void FireContextVariableDeleted(VariableEventArgs args)
         {
             if (this.m_contextVariableDeleted != null)
-                this.m_contextVariableDeleted((object)this, args);
+                this.m_contextVariableDeleted(this, args);
         }
 
         protected void FireVeeObjectTitleChanged(VeeObjectEventArgs args)
         {
             if (this.m_veeObjectTitleChanged != null)
-                this.m_veeObjectTitleChanged((object)this, args);
+                this.m_veeObjectTitleChanged(this, args);
         }
 
         internal IMainUserObjectContract GetSourceContract()

@@ -30,7 +30,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IContextWindowContract)IContextWindowAddInAdapter.ViewToContractAdapter(this.m_view.ContextWindow);
+                return IContextWindowAddInAdapter.ViewToContractAdapter(this.m_view.ContextWindow);
             }
         }
 
@@ -46,7 +46,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IListContract<IVeeObjectContract>)CollectionAdapters.ToIListContract<IVeeObject, IVeeObjectContract>(this.m_view.VeeObjects, new Converter<IVeeObject, IVeeObjectContract>(IVeeObjectAddInAdapter.ViewToContractAdapter), new Converter<IVeeObjectContract, IVeeObject>(IVeeObjectAddInAdapter.ContractToViewAdapter));
+                return CollectionAdapters.ToIListContract<IVeeObject, IVeeObjectContract>(this.m_view.VeeObjects, new Converter<IVeeObject, IVeeObjectContract>(IVeeObjectAddInAdapter.ViewToContractAdapter), new Converter<IVeeObjectContract, IVeeObject>(IVeeObjectAddInAdapter.ContractToViewAdapter));
             }
         }
 
@@ -54,7 +54,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IListContract<IContextVariableContract>)CollectionAdapters.ToIListContract<IContextVariable, IContextVariableContract>(this.m_view.ContextVariables, new Converter<IContextVariable, IContextVariableContract>(IContextVariableAddInAdapter.ViewToContractAdapter), new Converter<IContextVariableContract, IContextVariable>(IContextVariableAddInAdapter.ContractToViewAdapter));
+                return CollectionAdapters.ToIListContract<IContextVariable, IContextVariableContract>(this.m_view.ContextVariables, new Converter<IContextVariable, IContextVariableContract>(IContextVariableAddInAdapter.ViewToContractAdapter), new Converter<IContextVariableContract, IContextVariable>(IContextVariableAddInAdapter.ContractToViewAdapter));
             }
         }
 
@@ -62,7 +62,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IConnectionsContract)IConnectionsAddInAdapter.ViewToContractAdapter(this.m_view.Connections);
+                return IConnectionsAddInAdapter.ViewToContractAdapter(this.m_view.Connections);
             }
         }
 
@@ -78,7 +78,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (ICodeModelContract)ICodeModelAddInAdapter.ViewToContractAdapter(this.m_view.CodeModel);
+                return ICodeModelAddInAdapter.ViewToContractAdapter(this.m_view.CodeModel);
             }
         }
 
@@ -110,7 +110,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (IContextContract)IContextAddInAdapter.ViewToContractAdapter(this.m_view.Context);
+                return IContextAddInAdapter.ViewToContractAdapter(this.m_view.Context);
             }
         }
 
@@ -129,82 +129,82 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void VeeObjectAddedEventAdd(IVeeObjectEventHandlerContract handler)
         {
-            EventHandler<VeeObjectEventArgs> handler1 = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
-            this.m_view.VeeObjectAdded += handler1;
-            this.m_veeObjectAddedHandlers[handler] = handler1;
+            EventHandler<VeeObjectEventArgs> eventHandler = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
+            this.m_view.VeeObjectAdded += eventHandler;
+            this.m_veeObjectAddedHandlers[handler] = eventHandler;
         }
 
         public void VeeObjectAddedEventRemove(IVeeObjectEventHandlerContract handler)
         {
-            EventHandler<VeeObjectEventArgs> handler1;
-            if (!this.m_veeObjectAddedHandlers.TryGetValue(handler, out handler1))
+            EventHandler<VeeObjectEventArgs> eventHandler;
+            if (!this.m_veeObjectAddedHandlers.TryGetValue(handler, out eventHandler))
                 return;
             this.m_veeObjectAddedHandlers.Remove(handler);
-            this.m_view.VeeObjectAdded -= handler1;
+            this.m_view.VeeObjectAdded -= eventHandler;
         }
 
         public void VeeObjectDeletedEventAdd(IVeeObjectEventHandlerContract handler)
         {
-            EventHandler<VeeObjectEventArgs> handler1 = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
-            this.m_view.VeeObjectDeleted += handler1;
-            this.m_veeObjectDeletedHandlers[handler] = handler1;
+            EventHandler<VeeObjectEventArgs> eventHandler = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
+            this.m_view.VeeObjectDeleted += eventHandler;
+            this.m_veeObjectDeletedHandlers[handler] = eventHandler;
         }
 
         public void VeeObjectDeletedEventRemove(IVeeObjectEventHandlerContract handler)
         {
-            EventHandler<VeeObjectEventArgs> handler1;
-            if (!this.m_veeObjectDeletedHandlers.TryGetValue(handler, out handler1))
+            EventHandler<VeeObjectEventArgs> eventHandler;
+            if (!this.m_veeObjectDeletedHandlers.TryGetValue(handler, out eventHandler))
                 return;
             this.m_veeObjectDeletedHandlers.Remove(handler);
-            this.m_view.VeeObjectDeleted -= handler1;
+            this.m_view.VeeObjectDeleted -= eventHandler;
         }
 
         public void ContextVariableAddedEventAdd(IVariableEventHandlerContract handler)
         {
-            EventHandler<VariableEventArgs> handler1 = new EventHandler<VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
-            this.m_view.ContextVariableAdded += handler1;
-            this.m_contextVariableAddedHandlers[handler] = handler1;
+            EventHandler<VariableEventArgs> eventHandler = new EventHandler<VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
+            this.m_view.ContextVariableAdded += eventHandler;
+            this.m_contextVariableAddedHandlers[handler] = eventHandler;
         }
 
         public void ContextVariableAddedEventRemove(IVariableEventHandlerContract handler)
         {
-            EventHandler<VariableEventArgs> handler1;
-            if (!this.m_contextVariableAddedHandlers.TryGetValue(handler, out handler1))
+            EventHandler<VariableEventArgs> eventHandler;
+            if (!this.m_contextVariableAddedHandlers.TryGetValue(handler, out eventHandler))
                 return;
             this.m_contextVariableAddedHandlers.Remove(handler);
-            this.m_view.ContextVariableAdded -= handler1;
+            this.m_view.ContextVariableAdded -= eventHandler;
         }
 
         public void ContextVariableDeletedEventAdd(IVariableEventHandlerContract handler)
         {
-            EventHandler<VariableEventArgs> handler1 = new EventHandler<VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
-            this.m_view.ContextVariableDeleted += handler1;
-            this.m_contextVariableDeletedHandlers[handler] = handler1;
+            EventHandler<VariableEventArgs> eventHandler = new EventHandler<VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
+            this.m_view.ContextVariableDeleted += eventHandler;
+            this.m_contextVariableDeletedHandlers[handler] = eventHandler;
         }
 
         public void ContextVariableDeletedEventRemove(IVariableEventHandlerContract handler)
         {
-            EventHandler<VariableEventArgs> handler1;
-            if (!this.m_contextVariableDeletedHandlers.TryGetValue(handler, out handler1))
+            EventHandler<VariableEventArgs> eventHandler;
+            if (!this.m_contextVariableDeletedHandlers.TryGetValue(handler, out eventHandler))
                 return;
             this.m_contextVariableDeletedHandlers.Remove(handler);
-            this.m_view.ContextVariableDeleted -= handler1;
+            this.m_view.ContextVariableDeleted -= eventHandler;
         }
 
         public void VeeObjectTitleChangedEventAdd(IVeeObjectEventHandlerContract handler)
         {
-            EventHandler<VeeObjectEventArgs> handler1 = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
-            this.m_view.VeeObjectTitleChanged += handler1;
-            this.m_veeObjectTitleChangedHandlers[handler] = handler1;
+            EventHandler<VeeObjectEventArgs> eventHandler = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
+            this.m_view.VeeObjectTitleChanged += eventHandler;
+            this.m_veeObjectTitleChangedHandlers[handler] = eventHandler;
         }
 
         public void VeeObjectTitleChangedEventRemove(IVeeObjectEventHandlerContract handler)
         {
-            EventHandler<VeeObjectEventArgs> handler1;
-            if (!this.m_veeObjectTitleChangedHandlers.TryGetValue(handler, out handler1))
+            EventHandler<VeeObjectEventArgs> eventHandler;
+            if (!this.m_veeObjectTitleChangedHandlers.TryGetValue(handler, out eventHandler))
                 return;
             this.m_veeObjectTitleChangedHandlers.Remove(handler);
-            this.m_view.VeeObjectTitleChanged -= handler1;
+            this.m_view.VeeObjectTitleChanged -= eventHandler;
         }
 
         internal IMainUserObject GetSourceView()

@@ -8,9 +8,8 @@ namespace Agilent.Vee.AddInSideAdapter
     {
         internal static IProject ContractToViewAdapter(IProjectContract contract)
         {
-            bool isLocalAdapter = !RemotingServices.IsObjectOutOfAppDomain((object)contract)
-                && contract.GetType().Equals(typeof(IProjectViewToContractAddInAdapter));
-            if (isLocalAdapter)
+            if (!RemotingServices.IsObjectOutOfAppDomain(contract)
+                && contract.GetType().Equals(typeof(IProjectViewToContractAddInAdapter)))
                 return ((IProjectViewToContractAddInAdapter)contract).GetSourceView();
             return new IProjectContractToViewAddInAdapter(contract);
         }

@@ -40,7 +40,7 @@ namespace Agilent.Vee.AddInSideAdapter
         public IProjectContractToViewAddInAdapter(IProjectContract contract)
         {
             this.m_contract = contract;
-            this.m_handle = new ContractHandle((IContract)this.m_contract);
+            this.m_handle = new ContractHandle(this.m_contract);
             this.m_executionModeChangedHandler = new IExecutionModeEventHandlerViewToContractAddInAdapter(this, IProjectContractToViewAddInAdapter.s_executionModeChangedEventAddFire);
         }
 
@@ -48,7 +48,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (ICodeModel)ICodeModelAddInAdapter.ContractToViewAdapter(this.m_contract.CodeModel);
+                return ICodeModelAddInAdapter.ContractToViewAdapter(this.m_contract.CodeModel);
             }
         }
 
@@ -68,7 +68,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (ISolution)ISolutionAddInAdapter.ContractToViewAdapter(this.m_contract.Solution);
+                return ISolutionAddInAdapter.ContractToViewAdapter(this.m_contract.Solution);
             }
         }
 
@@ -90,7 +90,7 @@ namespace Agilent.Vee.AddInSideAdapter
         protected void FireExecutionModeChanged(ExecutionModeEventArgs args)
         {
             if (this.m_executionModeChanged != null)
-                this.m_executionModeChanged((object)this, args);
+                this.m_executionModeChanged(this, args);
         }
 
         internal IProjectContract GetSourceContract()

@@ -22,7 +22,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (ICodeModelContract)ICodeModelAddInAdapter.ViewToContractAdapter(this.m_view.CodeModel);
+                return ICodeModelAddInAdapter.ViewToContractAdapter(this.m_view.CodeModel);
             }
         }
 
@@ -42,7 +42,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             get
             {
-                return (ISolutionContract)ISolutionAddInAdapter.ViewToContractAdapter(this.m_view.Solution);
+                return ISolutionAddInAdapter.ViewToContractAdapter(this.m_view.Solution);
             }
         }
 
@@ -63,18 +63,18 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ExecutionModeChangedEventAdd(IExecutionModeEventHandlerContract handler)
         {
-            EventHandler<ExecutionModeEventArgs> handler1 = new EventHandler<ExecutionModeEventArgs>(new IExecutionModeEventHandlerContractToViewAddInAdapter(handler).Handler);
-            this.m_view.ExecutionModeChanged += handler1;
-            this.m_executionModeChangedHandlers[handler] = handler1;
+            EventHandler<ExecutionModeEventArgs> eventHandler = new EventHandler<ExecutionModeEventArgs>(new IExecutionModeEventHandlerContractToViewAddInAdapter(handler).Handler);
+            this.m_view.ExecutionModeChanged += eventHandler;
+            this.m_executionModeChangedHandlers[handler] = eventHandler;
         }
 
         public void ExecutionModeChangedEventRemove(IExecutionModeEventHandlerContract handler)
         {
-            EventHandler<ExecutionModeEventArgs> handler1;
-            if (!this.m_executionModeChangedHandlers.TryGetValue(handler, out handler1))
+            EventHandler<ExecutionModeEventArgs> eventHandler;
+            if (!this.m_executionModeChangedHandlers.TryGetValue(handler, out eventHandler))
                 return;
             this.m_executionModeChangedHandlers.Remove(handler);
-            this.m_view.ExecutionModeChanged -= handler1;
+            this.m_view.ExecutionModeChanged -= eventHandler;
         }
 
         internal IProject GetSourceView()

@@ -79,10 +79,10 @@ namespace Agilent.Vee.AddInSideAdapter
                 if (m_contract.ChildControl != null)
                 {
                     ElementHost host = new ElementHost();
-                    host.Child = (System.Windows.UIElement)System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter(m_contract.ChildControl);
+                    host.Child = System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter(m_contract.ChildControl);
                     return host;
                 }
-                return (Control)null;
+                return null;
             }
             set
             {
@@ -205,9 +205,9 @@ namespace Agilent.Vee.AddInSideAdapter
             }
             set
             {
-                m_view.ChildControl = (System.Windows.Forms.Control)(value != null ? new ElementHost()
+                m_view.ChildControl = (value != null ? new ElementHost()
                       {
-                          Child = (System.Windows.UIElement)System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter((System.AddIn.Contract.INativeHandleContract)value)
+                          Child = System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter(value)
                       } : null);
             }
         }

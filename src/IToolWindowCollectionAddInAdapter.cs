@@ -93,8 +93,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             foreach (IToolWindowContract contract in m_contract)
             {
-                Agilent.Vee.Extensibility.IToolWindow view = IToolWindowAddInAdapter.ContractToViewAdapter(contract);
-                yield return view;
+                yield return IToolWindowAddInAdapter.ContractToViewAdapter(contract);
             }
         }
 

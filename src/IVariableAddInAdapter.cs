@@ -6,36 +6,36 @@ namespace Agilent.Vee.AddInSideAdapter
 	{
 		internal static Agilent.Vee.Extensibility.IVariable ContractToViewAdapter(Agilent.Vee.Contract.IVariableContract contract)
 		{
-			System.AddIn.Contract.IContract contract2 = contract.QueryContract("Agilent.Vee.Contract.ILibraryVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-			if (contract2 != null)
+			System.AddIn.Contract.IContract icontract = contract.QueryContract("Agilent.Vee.Contract.ILibraryVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+			if (icontract != null)
 			{
-				return ILibraryVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.ILibraryVariableContract)((object)contract2));
+				return ILibraryVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.ILibraryVariableContract)icontract);
 			}
 
-			contract2 = contract.QueryContract("Agilent.Vee.Contract.IGlobalVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-			if (contract2 != null)
+			icontract = contract.QueryContract("Agilent.Vee.Contract.IGlobalVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+			if (icontract != null)
 			{
-				return IGlobalVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.IGlobalVariableContract)((object)contract2));
+				return IGlobalVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.IGlobalVariableContract)icontract);
 			}
 
-			contract2 = contract.QueryContract("Agilent.Vee.Contract.IContextVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-			if (contract2 != null)
+			icontract = contract.QueryContract("Agilent.Vee.Contract.IContextVariableContract, Agilent.Vee.Contract, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
+			if (icontract != null)
 			{
-				return IContextVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.IContextVariableContract)((object)contract2));
+				return IContextVariableAddInAdapter.ContractToViewAdapter((Agilent.Vee.Contract.IContextVariableContract)icontract);
 			}
 
-			if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract) && ((object)contract).GetType().Equals(typeof(IVariableViewToContractAddInAdapter)))
+			if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract) && contract.GetType().Equals(typeof(IVariableViewToContractAddInAdapter)))
 			{
-				return ((IVariableViewToContractAddInAdapter)((object)contract)).GetSourceView();
+				return ((IVariableViewToContractAddInAdapter)contract).GetSourceView();
 			}
 			return new IVariableContractToViewAddInAdapter(contract);
 		}
 
 		internal static Agilent.Vee.Contract.IVariableContract ViewToContractAdapter(Agilent.Vee.Extensibility.IVariable view)
 		{
-			if (((object)view).GetType().Equals(typeof(IVariableContractToViewAddInAdapter)))
+			if (view.GetType().Equals(typeof(IVariableContractToViewAddInAdapter)))
 			{
-				return ((IVariableContractToViewAddInAdapter)((object)view)).GetSourceContract();
+				return ((IVariableContractToViewAddInAdapter)view).GetSourceContract();
 			}
 
 			Agilent.Vee.Extensibility.ILibraryVariable libVariable = view as Agilent.Vee.Extensibility.ILibraryVariable;

@@ -37,7 +37,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public IToolWindowContract CreateToolWindow(Guid id, INativeHandleContract childControl, string caption, Image image)
         {
-            return IToolWindowAddInAdapter.ViewToContractAdapter(m_view.CreateToolWindow(id, childControl != null ? new ElementHost { Child = (System.Windows.UIElement)FrameworkElementAdapters.ContractToViewAdapter(childControl) } : null, caption, image));
+            return IToolWindowAddInAdapter.ViewToContractAdapter(m_view.CreateToolWindow(id, childControl != null ? new ElementHost { Child = FrameworkElementAdapters.ContractToViewAdapter(childControl) } : null, caption, image));
         }
 
         public void ToolWindowInitializingEventAdd(IToolWindowEventHandlerContract handler)
