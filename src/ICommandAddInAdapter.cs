@@ -12,21 +12,21 @@ namespace Agilent.Vee.AddInSideAdapter
         internal static ICommand ContractToViewAdapter(ICommandContract contract)
         {
 			// Return the expander button adapter if the contract object is a expander button contract.
-			System.AddIn.Contract.IContract asICommandExpanderButtonContract = ((System.AddIn.Contract.IContract)contract).QueryContract(typeof(ICommandExpanderButtonContract).AssemblyQualifiedName);
+			System.AddIn.Contract.IContract asICommandExpanderButtonContract = contract.QueryContract(typeof(ICommandExpanderButtonContract).AssemblyQualifiedName);
 			if (asICommandExpanderButtonContract != null)
 			{
 				return ICommandExpanderButtonAddInAdapter.ContractToViewAdapter((ICommandExpanderButtonContract)asICommandExpanderButtonContract);
 			}
 
 			// Return the button adapter if the contract object is a button contract.
-			System.AddIn.Contract.IContract asICommandButtonContract = ((System.AddIn.Contract.IContract)contract).QueryContract(typeof(ICommandButtonContract).AssemblyQualifiedName);
+			System.AddIn.Contract.IContract asICommandButtonContract = contract.QueryContract(typeof(ICommandButtonContract).AssemblyQualifiedName);
 			if (asICommandButtonContract != null)
 			{
 				return ICommandButtonAddInAdapter.ContractToViewAdapter((ICommandButtonContract)asICommandButtonContract);
 			}
 
 			// Return the popup button adapter if the contract object is a popup button contract.
-			System.AddIn.Contract.IContract asICommandPopupButtonContract = ((System.AddIn.Contract.IContract)contract).QueryContract(typeof(ICommandPopupButtonContract).AssemblyQualifiedName);
+			System.AddIn.Contract.IContract asICommandPopupButtonContract = contract.QueryContract(typeof(ICommandPopupButtonContract).AssemblyQualifiedName);
 			if (asICommandPopupButtonContract != null)
 			{
 				return ICommandPopupButtonAddInAdapter.ContractToViewAdapter((ICommandPopupButtonContract)asICommandPopupButtonContract);

@@ -19,7 +19,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract)) {
                 if (contract.GetType().Equals(typeof(ICommandBarViewToContractAddInAdapter))) {
-                    return ((ICommandBarViewToContractAddInAdapter)(object)contract).GetSourceView(); 
+                    return ((ICommandBarViewToContractAddInAdapter)contract).GetSourceView(); 
                 }
             }
             return new ICommandBarContractToViewAddInAdapter(contract); 
@@ -33,7 +33,7 @@ namespace Agilent.Vee.AddInSideAdapter
         internal static ICommandBarContract ViewToContractAdapter(ICommandBar view) 
         {
             if (view.GetType().Equals(typeof(ICommandBarContractToViewAddInAdapter))) {
-                return ((ICommandBarContractToViewAddInAdapter)(object)view).GetSourceContract(); 
+                return ((ICommandBarContractToViewAddInAdapter)view).GetSourceContract(); 
             }
             return new ICommandBarViewToContractAddInAdapter(view); 
         }

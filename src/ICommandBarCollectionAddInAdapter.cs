@@ -20,7 +20,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract)) {
                 if (contract.GetType().Equals(typeof(ICommandBarCollectionViewToContractAddInAdapter))) {
-                    return ((ICommandBarCollectionViewToContractAddInAdapter)(object)contract).GetSourceView(); 
+                    return ((ICommandBarCollectionViewToContractAddInAdapter)contract).GetSourceView(); 
                 }
             }
             return new ICommandBarCollectionContractToViewAddInAdapter(contract); 
@@ -34,7 +34,7 @@ namespace Agilent.Vee.AddInSideAdapter
         internal static ICommandBarCollectionContract ViewToContractAdapter(ICommandBarCollection view) 
         {
             if (view.GetType().Equals(typeof(ICommandBarCollectionContractToViewAddInAdapter))) {
-                return ((ICommandBarCollectionContractToViewAddInAdapter)(object)view).GetSourceContract(); 
+                return ((ICommandBarCollectionContractToViewAddInAdapter)view).GetSourceContract(); 
             }
             return new ICommandBarCollectionViewToContractAddInAdapter(view); 
         }

@@ -22,7 +22,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract)) {
                 if (contract.GetType().Equals(typeof(ICommandButtonViewToContractAddInAdapter))) {
-                    return ((ICommandButtonViewToContractAddInAdapter)(object)contract).GetSourceView(); 
+                    return ((ICommandButtonViewToContractAddInAdapter)contract).GetSourceView(); 
                 }
             }
             return new ICommandButtonContractToViewAddInAdapter(contract); 
@@ -36,7 +36,7 @@ namespace Agilent.Vee.AddInSideAdapter
         internal static ICommandButtonContract ViewToContractAdapter(ICommandButton view) 
         {
             if (view.GetType().Equals(typeof(ICommandButtonContractToViewAddInAdapter))) {
-                return ((ICommandButtonContractToViewAddInAdapter)(object)view).GetSourceContract(); 
+                return ((ICommandButtonContractToViewAddInAdapter)view).GetSourceContract(); 
             }
             return new ICommandButtonViewToContractAddInAdapter(view); 
         }

@@ -9,7 +9,7 @@ using Agilent.Vee.Contract;
 namespace Agilent.Vee.AddInSideAdapter
 {
     /// <summary>
-    /// Allows a client to adapt a ICommandButtonBarContract contract to a ICommandButton view.
+    /// Allows a client to adapt a ICommandButtonContract contract to a ICommandButton view.
     /// </summary>
     public class ICommandButtonContractToViewAddInAdapter : ICommandButton
     {

@@ -56,53 +56,53 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public string Category
         {
-            get { return ((ICommand)m_view).Category; }
+            get { return m_view.Category; }
         }
 
         public string Name
         {
-            get { return ((ICommand)m_view).Name; }
+            get { return m_view.Name; }
         }
 
         public string FullName
         {
-            get { return ((ICommand)m_view).FullName; }
+            get { return m_view.FullName; }
         }
 
         public string Caption
         {
-            get { return ((ICommand)m_view).Caption; }
-            set { ((ICommand)m_view).Caption = value; }
+            get { return m_view.Caption; }
+            set { m_view.Caption = value; }
         }
 
         public string ToolTipText
         {
-            get { return ((ICommand)m_view).ToolTipText; }
-            set { ((ICommand)m_view).ToolTipText = value; }
+            get { return m_view.ToolTipText; }
+            set { m_view.ToolTipText = value; }
         }
 
         public bool ToolTipEnabled
         {
-            get { return ((ICommand)m_view).ToolTipEnabled; }
-            set { ((ICommand)m_view).ToolTipEnabled = value; }
+            get { return m_view.ToolTipEnabled; }
+            set { m_view.ToolTipEnabled = value; }
         }
 
         public bool Enabled
         {
-            get { return ((ICommand)m_view).Enabled; }
-            set { ((ICommand)m_view).Enabled = value; }
+            get { return m_view.Enabled; }
+            set { m_view.Enabled = value; }
         }
 
         public System.Drawing.Image Image
         {
-            get { return ((ICommand)m_view).Image; }
-            set { ((ICommand)m_view).Image = value; }
+            get { return m_view.Image; }
+            set { m_view.Image = value; }
         }
 
         public Keys KeyBinding
         {
-            get { return ((ICommand)m_view).KeyBinding; }
-            set { ((ICommand)m_view).KeyBinding = value; }
+            get { return m_view.KeyBinding; }
+            set { m_view.KeyBinding = value; }
         }
 
         public void Execute()
@@ -112,7 +112,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UpdateState()
         {
-            ((ICommand)m_view).UpdateState();
+            m_view.UpdateState();
         }
 
         public void ExecutingEventAdd(ICancelEventHandlerContract handler)
@@ -161,7 +161,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             CancelEventHandler nativeHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
 
-            ((ICommand)m_view).UpdatingState += nativeHandler;
+            m_view.UpdatingState += nativeHandler;
 
             m_updatingStateHandlers[handler] = nativeHandler;
         }
@@ -174,7 +174,7 @@ namespace Agilent.Vee.AddInSideAdapter
             {
                 m_updatingStateHandlers.Remove(handler);
 
-                ((ICommand)m_view).UpdatingState -= nativeHandler;
+                m_view.UpdatingState -= nativeHandler;
             }
         }
 
@@ -182,7 +182,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             EventHandler nativeHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
 
-            ((ICommand)m_view).UpdatedState += nativeHandler;
+            m_view.UpdatedState += nativeHandler;
 
             m_updatedStateHandlers[handler] = nativeHandler;
         }
@@ -195,7 +195,7 @@ namespace Agilent.Vee.AddInSideAdapter
             {
                 m_updatedStateHandlers.Remove(handler);
 
-                ((ICommand)m_view).UpdatedState -= nativeHandler;
+                m_view.UpdatedState -= nativeHandler;
             }
         }
 
@@ -203,7 +203,7 @@ namespace Agilent.Vee.AddInSideAdapter
         {
             PropertyChangedEventHandler  nativeHandler = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler;
 
-            ((INotifyPropertyChanged)m_view).PropertyChanged += nativeHandler;
+            m_view.PropertyChanged += nativeHandler;
 
             m_propertyChangedHandlers[handler] = nativeHandler;
         }
@@ -216,7 +216,7 @@ namespace Agilent.Vee.AddInSideAdapter
             {
                 m_propertyChangedHandlers.Remove(handler);
 
-                ((INotifyPropertyChanged)m_view).PropertyChanged -= nativeHandler;
+                m_view.PropertyChanged -= nativeHandler;
             }
         }
         internal ICommandButton GetSourceView()

@@ -137,8 +137,7 @@ namespace Agilent.Vee.AddInSideAdapter
         private Dictionary<ICancelEventHandlerContract, CancelEventHandler> m_updatingStateHandlers;
         public void UpdatingStateEventAdd(ICancelEventHandlerContract handler)
         {
-            ICancelEventHandlerContractToViewAddInAdapter handlerAdapter = new ICancelEventHandlerContractToViewAddInAdapter(handler);
-            CancelEventHandler viewHandler = new CancelEventHandler(handlerAdapter.Handler);
+            CancelEventHandler viewHandler = new CancelEventHandler(new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler);
 
             m_view.UpdatingState += viewHandler;
             m_updatingStateHandlers[handler] = viewHandler;
@@ -146,19 +145,18 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UpdatingStateEventRemove(ICancelEventHandlerContract handler)
         {
-            CancelEventHandler ceh;
-            if (m_updatingStateHandlers.TryGetValue(handler, out ceh))
+            CancelEventHandler viewHandler;
+            if (m_updatingStateHandlers.TryGetValue(handler, out viewHandler))
             {
                 m_updatingStateHandlers.Remove(handler);
-                m_view.UpdatingState -= ceh;
+                m_view.UpdatingState -= viewHandler;
             }
         }
 
         private Dictionary<IEventHandlerContract, EventHandler> m_updatedStateHandlers;
         public void UpdatedStateEventAdd(IEventHandlerContract handler)
         {
-            IEventHandlerContractToViewAddInAdapter handlerAdapter = new IEventHandlerContractToViewAddInAdapter(handler);
-            EventHandler viewHandler = new EventHandler(handlerAdapter.Handler);
+            EventHandler viewHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 
             m_view.UpdatedState += viewHandler;
             m_updatedStateHandlers[handler] = viewHandler;
@@ -166,19 +164,18 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UpdatedStateEventRemove(IEventHandlerContract handler)
         {
-            EventHandler eh;
-            if (m_updatedStateHandlers.TryGetValue(handler, out eh))
+            EventHandler viewHandler;
+            if (m_updatedStateHandlers.TryGetValue(handler, out viewHandler))
             {
                 m_updatedStateHandlers.Remove(handler);
-                m_view.UpdatedState -= eh;
+                m_view.UpdatedState -= viewHandler;
             }
         }
 
         private Dictionary<IPropertyChangedEventHandlerContract, PropertyChangedEventHandler> m_propertyChangedHandlers;
         public void PropertyChangedEventAdd(IPropertyChangedEventHandlerContract handler)
         {
-            IPropertyChangedEventHandlerContractToViewAddInAdapter handlerAdapter = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler);
-            PropertyChangedEventHandler viewHandler = new PropertyChangedEventHandler(handlerAdapter.Handler);
+            PropertyChangedEventHandler viewHandler = new PropertyChangedEventHandler(new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler);
 
             m_view.PropertyChanged += viewHandler;
             m_propertyChangedHandlers[handler] = viewHandler;
@@ -186,11 +183,11 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void PropertyChangedEventRemove(IPropertyChangedEventHandlerContract handler)
         {
-            PropertyChangedEventHandler pceh;
-            if (m_propertyChangedHandlers.TryGetValue(handler, out pceh))
+            PropertyChangedEventHandler viewHandler;
+            if (m_propertyChangedHandlers.TryGetValue(handler, out viewHandler))
             {
                 m_propertyChangedHandlers.Remove(handler);
-                m_view.PropertyChanged -= pceh;
+                m_view.PropertyChanged -= viewHandler;
             }
         }
         #endregion
