@@ -25,7 +25,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		private IEventHandlerViewToContractAddInAdapter m_solutionClosingHandler;
 		private IEventHandlerViewToContractAddInAdapter m_solutionClosedHandler;
 
-		// Proxy event fire method references (MethodInfoss)
+		// Proxy event fire method references (MethodInfos)
 		private readonly static MethodInfo s_solutionOpeningEventAddFire;
 		private readonly static MethodInfo s_solutionOpenedEventAddFire;
 		private readonly static MethodInfo s_solutionClosingEventAddFire;

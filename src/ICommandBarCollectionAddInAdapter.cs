@@ -6,16 +6,16 @@ using Agilent.Vee.Contract;
 namespace Agilent.Vee.AddInSideAdapter
 {
     /// <summary>
-    /// Creates either a ICommandBarCollectionContractToViewAdapter or ICommandBarCollectionViewToContractAdapater with the necessary adapters,
+    /// Creates either a ICommandBarCollectionContractToViewAddInAdapter or ICommandBarCollectionViewToContractAddInAdapter with the necessary adapters,
     /// if necessary. 
     /// </summary>
     public class ICommandBarCollectionAddInAdapter
     {
         /// <summary>
-        /// Creates a view compatible with a view of ICommandBarCollectionContractToViewAdapter, if necessary.
+        /// Creates a view compatible with a view of ICommandBarCollectionContractToViewAddInAdapter, if necessary.
         /// </summary>
-        /// <param name="contract">The ICommandBarCollectionContract either as an actual contract with a zombie or ICommandBarCollectionViewToContractAdapater.</param>
-        /// <returns>A view compatible with ICommandBarCollectionContractToViewAdapter.</returns>
+        /// <param name="contract">The ICommandBarCollectionContract either as an actual contract with a zombie or ICommandBarCollectionViewToContractAddInAdapter.</param>
+        /// <returns>A view compatible with ICommandBarCollectionContractToViewAddInAdapter.</returns>
         internal static ICommandBarCollection ContractToViewAdapter(ICommandBarCollectionContract contract) 
         {
             if (!System.Runtime.Remoting.RemotingServices.IsObjectOutOfAppDomain(contract)) {
@@ -27,10 +27,10 @@ namespace Agilent.Vee.AddInSideAdapter
         }
 
         /// <summary>
-        /// Creates a contract contract compatible with an actual contract or zombie with ICommandBarCollectionViewToContractAdapater.
+        /// Creates a contract compatible with an actual contract or zombie with ICommandBarCollectionViewToContractAddInAdapter.
         /// </summary>
         /// <param name="view">The ICommandBarCollection view.</param>
-        /// <returns>A contract compatible with the actual contract or a zombie with ICommandBarCollectionViewToContractAdapater.</returns>
+        /// <returns>A contract compatible with the actual contract or a zombie with ICommandBarCollectionViewToContractAddInAdapter.</returns>
         internal static ICommandBarCollectionContract ViewToContractAdapter(ICommandBarCollection view) 
         {
             if (view.GetType().Equals(typeof(ICommandBarCollectionContractToViewAddInAdapter))) {

@@ -11,7 +11,7 @@ namespace Agilent.Vee.AddInSideAdapter
     public class ICommandBarContractToViewAddInAdapter : ICommandBar
     {
         /// <summary>
-        /// Constructs an ICommandBarContractToViewAdapter.
+        /// Constructs an ICommandBarContractToViewAddInAdapter.
         /// </summary>
         /// <param name="contract">The contract to adapt into a view.</param>
         public ICommandBarContractToViewAddInAdapter(ICommandBarContract contract)

@@ -16,7 +16,7 @@ namespace Agilent.Vee.AddInSideAdapter
         /// <summary>
         /// Creates a view compatible with a view of ICommandButton, if necessary.
         /// </summary>
-        /// <param name="contract">The ICommandButtonContract either as an actual contract with a zombie or ICommandButtonViewToContractAdapater.</param>
+        /// <param name="contract">The ICommandButtonContract either as an actual contract with a zombie or ICommandButtonViewToContractAddInAdapter.</param>
         /// <returns>A view compatible with ICommandButton.</returns>
         internal static ICommandButton ContractToViewAdapter(ICommandButtonContract contract)
         {
@@ -29,10 +29,10 @@ namespace Agilent.Vee.AddInSideAdapter
         }
 
         /// <summary>
-        /// Creates a contract compatible with an actual contract or zombie with ICommandButtonViewToContractAdapater.
+        /// Creates a contract compatible with an actual contract or zombie with ICommandButtonViewToContractAddInAdapter.
         /// </summary>
         /// <param name="view">The ICommandButton view.</param>
-        /// <returns>A contract compatible with the actual contract or a zombie with ICommandButtonViewToContractAdapater.</returns>
+        /// <returns>A contract compatible with the actual contract or a zombie with ICommandButtonViewToContractAddInAdapter.</returns>
         internal static ICommandButtonContract ViewToContractAdapter(ICommandButton view) 
         {
             if (view.GetType().Equals(typeof(ICommandButtonContractToViewAddInAdapter))) {

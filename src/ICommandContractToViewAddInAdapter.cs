@@ -25,7 +25,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		private IEventHandlerViewToContractAddInAdapter m_updatedStateHandler;
 		private IPropertyChangedEventHandlerViewToContractAddInAdapter m_propertyChangedHandler;
 
-		// Proxy event fire method references (MethodInfoss)
+		// Proxy event fire method references (MethodInfos)
 		private readonly static MethodInfo s_updatingStateEventAddFire;
 		private readonly static MethodInfo s_updatedStateEventAddFire;
 		private readonly static MethodInfo s_propertyChangedEventAddFire;

@@ -15,7 +15,7 @@ namespace Agilent.Vee.AddInSideAdapter
   { 
     internal static Extensibility.IVeeObject ContractToViewAdapter(Contract.IVeeObjectContract contract)
     {
-      // This code is part of the explicit add-in tool contract qureying strategy.  Using this strategy
+      // This code is part of the explicit add-in tool contract querying strategy.  Using this strategy
       // we can determine contracts inherited contracts and expose them in the view.
       IContract icontract = contract.QueryContract (typeof (Contract.IMainUserObjectContract).AssemblyQualifiedName);
       if (icontract != null)
