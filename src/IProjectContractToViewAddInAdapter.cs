@@ -1,7 +1,6 @@
 using Agilent.Vee.Contract;
 using Agilent.Vee.Extensibility;
 using System;
-using System.AddIn.Contract;
 using System.AddIn.Pipeline;
 using System.Reflection;
 

@@ -205,10 +205,10 @@ namespace Agilent.Vee.AddInSideAdapter
             }
             set
             {
-                m_view.ChildControl = (value != null ? new ElementHost()
+                m_view.ChildControl = value != null ? new ElementHost()
                       {
                           Child = System.AddIn.Pipeline.FrameworkElementAdapters.ContractToViewAdapter(value)
-                      } : null);
+                      } : null;
             }
         }
         public bool Active

@@ -1,8 +1,6 @@
 using System;
 using System.AddIn.Pipeline;
-using System.Collections.Generic;
 using Agilent.Vee.Extensibility;
-using System.AddIn.Contract;
 using System.Reflection;
 using System.Windows.Forms.Integration;
 using System.Windows.Forms;

@@ -3,9 +3,7 @@ using System.AddIn.Pipeline;
 using System.Collections.Generic;
 using Agilent.Vee.Extensibility;
 using System.AddIn.Contract;
-using System.Reflection;
 using System.Windows.Forms.Integration;
-using System.Windows.Forms;
 using System.Drawing;
 using Agilent.Vee.Contract;
 
