@@ -59,19 +59,19 @@ namespace Agilent.Vee.AddInSideAdapter
             ICommandLinkPopupButton popupButton = view as ICommandLinkPopupButton;
             if (popupButton != null)
             {
-                return new ICommandLinkPopupButtonViewToContractAddInAdapter(popupButton);
+                return ICommandLinkPopupButtonAddInAdapter.ViewToContractAdapter(popupButton);
             }
 
             ICommandLinkExpanderButton expanderButton = view as ICommandLinkExpanderButton;
             if (expanderButton != null)
             {
-                return new ICommandLinkExpanderButtonViewToContractAddInAdapter(expanderButton);
+                return ICommandLinkExpanderButtonAddInAdapter.ViewToContractAdapter(expanderButton);
             }
 
             ICommandLinkButton button = view as ICommandLinkButton;
             if (button != null)
             {
-                return new ICommandLinkButtonViewToContractAddInAdapter(button);
+                return ICommandLinkButtonAddInAdapter.ViewToContractAdapter(button);
             }
 
             return new ICommandLinkViewToContractAddInAdapter(view);

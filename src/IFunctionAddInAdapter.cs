@@ -52,17 +52,17 @@ namespace Agilent.Vee.AddInSideAdapter
             var remote = view as IRemoteFunction;
             if (remote != null)
             {
-                return new IRemoteFunctionViewToContractAddInAdapter(remote);
+                return IRemoteFunctionAddInAdapter.ViewToContractAdapter(remote);
             }
             var user = view as IUserFunction;
             if (user != null)
             {
-                return new IUserFunctionViewToContractAddInAdapter(user);
+                return IUserFunctionAddInAdapter.ViewToContractAdapter(user);
             }
             var compiled = view as ICompiledFunction;
             if (compiled != null)
             {
-                return new ICompiledFunctionViewToContractAddInAdapter(compiled);
+                return ICompiledFunctionAddInAdapter.ViewToContractAdapter(compiled);
             }
             // If we reach here, it must be from the host application.
             return new IFunctionViewToContractAddInAdapter(view);

@@ -52,17 +52,17 @@ namespace Agilent.Vee.AddInSideAdapter
             var remote = view as IRemoteFunctionLibrary;
             if (remote != null)
             {
-                return new IRemoteFunctionLibraryViewToContractAddInAdapter(remote);
+                return IRemoteFunctionLibraryAddInAdapter.ViewToContractAdapter(remote);
             }
             var compiled = view as ICompiledFunctionLibrary;
             if (compiled != null)
             {
-                return new ICompiledFunctionLibraryViewToContractAddInAdapter(compiled);
+                return ICompiledFunctionLibraryAddInAdapter.ViewToContractAdapter(compiled);
             }
             var user = view as IUserFunctionLibrary;
             if (user != null)
             {
-                return new IUserFunctionLibraryViewToContractAddInAdapter(user);
+                return IUserFunctionLibraryAddInAdapter.ViewToContractAdapter(user);
             }
             // If we reach here, it must be from the host application.
             return new ILibraryViewToContractAddInAdapter(view);

@@ -35,7 +35,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
             if (mainUserObject != null)
             {
-                return new IMainUserObjectViewToContractAddInAdapter(mainUserObject);
+                return IMainUserObjectAddInAdapter.ViewToContractAdapter(mainUserObject);
             }
 
             return new IUserObjectViewToContractAddInAdapter(view);

@@ -41,19 +41,19 @@ namespace Agilent.Vee.AddInSideAdapter
 			Agilent.Vee.Extensibility.ILibraryVariable libVariable = view as Agilent.Vee.Extensibility.ILibraryVariable;
 			if (libVariable != null)
 			{
-				return new ILibraryVariableViewToContractAddInAdapter(libVariable);
+				return ILibraryVariableAddInAdapter.ViewToContractAdapter(libVariable);
 			}
 
 			Agilent.Vee.Extensibility.IGlobalVariable globalVariable = view as Agilent.Vee.Extensibility.IGlobalVariable;
 			if (globalVariable != null)
 			{
-				return new IGlobalVariableViewToContractAddInAdapter(globalVariable);
+				return IGlobalVariableAddInAdapter.ViewToContractAdapter(globalVariable);
 			}
 
 			Agilent.Vee.Extensibility.IContextVariable contextVariable = view as Agilent.Vee.Extensibility.IContextVariable;
 			if (contextVariable != null)
 			{
-				return new IContextVariableViewToContractAddInAdapter(contextVariable);
+				return IContextVariableAddInAdapter.ViewToContractAdapter(contextVariable);
 			}
 
 			return new IVariableViewToContractAddInAdapter(view);

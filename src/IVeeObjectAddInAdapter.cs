@@ -59,22 +59,22 @@ namespace Agilent.Vee.AddInSideAdapter
       Extensibility.IMainUserObject iMainUserObject = view as Extensibility.IMainUserObject;
       if (iMainUserObject != null)
       {
-        return new IMainUserObjectViewToContractAddInAdapter(iMainUserObject);
+        return IMainUserObjectAddInAdapter.ViewToContractAdapter(iMainUserObject);
       }
       Extensibility.IUserFunction iUserFunction = view as Extensibility.IUserFunction;
       if (iUserFunction != null)
       {
-        return new IUserFunctionViewToContractAddInAdapter(iUserFunction);
+        return IUserFunctionAddInAdapter.ViewToContractAdapter(iUserFunction);
       }
       Extensibility.IUserObject iUserObject = view as Extensibility.IUserObject;
       if (iUserObject != null)
       {
-        return new IUserObjectViewToContractAddInAdapter(iUserObject);
+        return IUserObjectAddInAdapter.ViewToContractAdapter(iUserObject);
       }
       Extensibility.IContext iContext = view as Extensibility.IContext;
       if (iContext != null)
       {
-        return new IContextViewToContractAddInAdapter(iContext);
+        return IContextAddInAdapter.ViewToContractAdapter(iContext);
       }
       return new IVeeObjectViewToContractAddInAdapter(view);
     }

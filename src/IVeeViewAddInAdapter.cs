@@ -49,12 +49,12 @@ namespace Agilent.Vee.AddInSideAdapter
       Extensibility.IVeeObjectView iVeeObjectView = view as Extensibility.IVeeObjectView;
       if (iVeeObjectView != null)
       {
-        return new IVeeObjectViewViewToContractAddInAdapter(iVeeObjectView);
+        return IVeeObjectViewAddInAdapter.ViewToContractAdapter(iVeeObjectView);
       }
       Extensibility.IContextWindow iContextWindow = view as Extensibility.IContextWindow;
       if (iContextWindow != null)
       {
-        return new IContextWindowViewToContractAddInAdapter(iContextWindow);
+        return IContextWindowAddInAdapter.ViewToContractAdapter(iContextWindow);
       }
       return new IVeeViewViewToContractAddInAdapter(view);
     }

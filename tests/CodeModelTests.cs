@@ -45,6 +45,7 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                     RecordingAddIn.Log(Kind(m.ContextWindow) + " " + m.ContextWindow.FullName + " " + Kind(m.ContextWindow.Model));
                     m.MakeVisible();
                     RecordingAddIn.Log(string.Join(", ", m.VeeObjects.Select(o => Kind(o) + " " + o.FullName)));
+                    RecordingAddIn.Log(string.Join(", ", m.VeeObjects.Select(o => m.VeeObjects.IndexOf(o))));
                     IUserObject filter = (IUserObject)m.VeeObjects[0];
                     RecordingAddIn.Log(string.Join(", ", filter.VeeObjects.Select(o => Kind(o) + " " + o.FullName + " in " + Kind(o.Context))));
                     foreach (IConnection connection in m.Connections)
@@ -59,6 +60,7 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 Assert.Equal("True Main Main Bench the program True IMainUserObject Main\n" +
                     "IContextWindow Main IMainUserObject\n" +
                     "IUserObject Main.Filter, IUserFunction Main.Scale, IContext Main.Loop\n" +
+                    "0, 1, 2\n" +
                     "IVeeObject Main.Filter.Formula in IUserObject\n" +
                     "Formula DataOutput Real64 False -> Filter DataInput Any True\n" +
                     "Formula DataOutput Real64 False -> Main DataInput Real64 False\n" +

@@ -46,17 +46,28 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
         public static ICommandButton Button;
     }
 
-    /// <summary>Reads, in the add-in's AppDomain, a context menu VEE hands over as a contract.</summary>
+    /// <summary>Links the add-in gathers in a collection of its own.</summary>
+    public class LinkList : System.Collections.Generic.List<ICommandLink>, ICommandLinkCollection
+    {
+    }
+
+    /// <summary>
+    /// Reads, in the add-in's AppDomain, a context menu VEE hands over as a contract, and hands
+    /// its links back to VEE in a collection of the add-in's.
+    /// </summary>
     public class ContextMenuReader : MarshalByRefObject
     {
-        public void Read(IContextMenuContract contract)
+        public ICommandLinkCollectionContract Read(IContextMenuContract contract)
         {
             IContextMenu menu = new IContextMenuContractToViewAddInAdapter(contract);
             RecordingAddIn.Log(menu.Name);
+            LinkList links = new LinkList();
             foreach (ICommandLink link in menu.CommandLinks)
             {
                 RecordingAddIn.Log(link.GetType().Name + " " + link.Command.GetType().Name + " " + link.Command.FullName);
+                links.Add(link);
             }
+            return new ICommandLinkCollectionViewToContractAddInAdapter(links);
         }
     }
 
@@ -276,12 +287,13 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
                 links.Add(commands.AddExpanderButtonCommand("Edit", "Align", "Align"));
                 links.Add(commands.AddPopupButtonCommand("Edit", "Zoom", "Zoom"));
                 ContextMenuReader reader = (ContextMenuReader)addIn.Domain.CreateInstanceAndUnwrap(typeof(ContextMenuReader).Assembly.FullName, typeof(ContextMenuReader).FullName);
-                reader.Read(new IContextMenuViewToContractAddInAdapter(menu));
+                ICommandLinkCollection handedBack = new ICommandLinkCollectionContractToViewAddInAdapter(reader.Read(new IContextMenuViewToContractAddInAdapter(menu)));
 
                 Assert.Equal("Canvas\n" +
                     "ICommandLinkButtonContractToViewAddInAdapter ICommandButtonContractToViewAddInAdapter Edit.Cut\n" +
                     "ICommandLinkExpanderButtonContractToViewAddInAdapter ICommandExpanderButtonContractToViewAddInAdapter Edit.Align\n" +
                     "ICommandLinkPopupButtonContractToViewAddInAdapter ICommandPopupButtonContractToViewAddInAdapter Edit.Zoom\n", addIn.Log);
+                Assert.Equal(links, handedBack);
             }
         }
     }
