@@ -109,6 +109,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void SolutionOpeningEventAdd(IEventHandlerContract handler)
 		{
+			SolutionOpeningEventRemove(handler);
 			EventHandler asEventHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.SolutionOpening += asEventHandler;
 			m_solutionOpeningHandlers[handler] = asEventHandler;
@@ -126,6 +127,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void SolutionOpenedEventAdd(ISolutionEventHandlerContract handler)
 		{
+			SolutionOpenedEventRemove(handler);
 			EventHandler<SolutionEventArgs> asEventHandler = new EventHandler<SolutionEventArgs>(new ISolutionEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.SolutionOpened += asEventHandler;
 			m_solutionOpenedHandlers[handler] = asEventHandler;
@@ -143,6 +145,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void SolutionClosingEventAdd(IEventHandlerContract handler)
 		{
+			SolutionClosingEventRemove(handler);
 			EventHandler asEventHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.SolutionClosing += asEventHandler;
 			m_solutionClosingHandlers[handler] = asEventHandler;
@@ -160,6 +163,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void SolutionClosedEventAdd(IEventHandlerContract handler)
 		{
+			SolutionClosedEventRemove(handler);
 			EventHandler asEventHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.SolutionClosed += asEventHandler;
 			m_solutionClosedHandlers[handler] = asEventHandler;

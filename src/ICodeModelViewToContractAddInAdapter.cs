@@ -59,6 +59,7 @@ public class ICodeModelViewToContractAddInAdapter : ContractBase, Agilent.Vee.Co
 	}
 	public void GlobalVariableAddedEventAdd(Agilent.Vee.Contract.IVariableEventHandlerContract handler)
 	{
+		this.GlobalVariableAddedEventRemove(handler);
 		System.EventHandler<Agilent.Vee.Extensibility.VariableEventArgs> adapterHandler = new Agilent.Vee.AddInSideAdapter.IVariableEventHandlerContractToViewAddInAdapter(handler).Handler;
 		this.m_view.GlobalVariableAdded += adapterHandler;
 		this.m_globalVariableAddedHandlers[handler] = adapterHandler;
@@ -74,6 +75,7 @@ public class ICodeModelViewToContractAddInAdapter : ContractBase, Agilent.Vee.Co
 	}
 	public void GlobalVariableDeletedEventAdd(Agilent.Vee.Contract.IVariableEventHandlerContract handler)
 	{
+		this.GlobalVariableDeletedEventRemove(handler);
 		System.EventHandler<Agilent.Vee.Extensibility.VariableEventArgs> adapterHandler = new Agilent.Vee.AddInSideAdapter.IVariableEventHandlerContractToViewAddInAdapter(handler).Handler;
 		this.m_view.GlobalVariableDeleted += adapterHandler;
 		this.m_globalVariableDeletedHandlers[handler] = adapterHandler;
@@ -89,6 +91,7 @@ public class ICodeModelViewToContractAddInAdapter : ContractBase, Agilent.Vee.Co
 	}
 	public void LibraryDeletedEventAdd(Agilent.Vee.Contract.ILibraryEventHandlerContract handler)
 	{
+		this.LibraryDeletedEventRemove(handler);
 		System.EventHandler<Agilent.Vee.Extensibility.LibraryEventArgs> adapterHandler = new Agilent.Vee.AddInSideAdapter.ILibraryEventHandlerContractToViewAddInAdapter(handler).Handler;
 		this.m_view.LibraryDeleted += adapterHandler;
 		this.m_libraryDeletedHandlers[handler] = adapterHandler;
@@ -104,6 +107,7 @@ public class ICodeModelViewToContractAddInAdapter : ContractBase, Agilent.Vee.Co
 	}
 	public void LibraryLoadedEventAdd(Agilent.Vee.Contract.ILibraryEventHandlerContract handler)
 	{
+		this.LibraryLoadedEventRemove(handler);
 		System.EventHandler<Agilent.Vee.Extensibility.LibraryEventArgs> adapterHandler = new Agilent.Vee.AddInSideAdapter.ILibraryEventHandlerContractToViewAddInAdapter(handler).Handler;
 		this.m_view.LibraryLoaded += adapterHandler;
 		this.m_libraryLoadedHandlers[handler] = adapterHandler;

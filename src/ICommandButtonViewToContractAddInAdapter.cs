@@ -117,6 +117,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ExecutingEventAdd(ICancelEventHandlerContract handler)
         {
+            ExecutingEventRemove(handler);
             CancelEventHandler nativeHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
 
             m_view.Executing += nativeHandler;
@@ -138,6 +139,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ExecutedEventAdd(IEventHandlerContract handler)
         {
+            ExecutedEventRemove(handler);
             EventHandler nativeHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
 
             m_view.Executed += nativeHandler;
@@ -159,6 +161,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UpdatingStateEventAdd(ICancelEventHandlerContract handler)
         {
+            UpdatingStateEventRemove(handler);
             CancelEventHandler nativeHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
 
             m_view.UpdatingState += nativeHandler;
@@ -180,6 +183,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UpdatedStateEventAdd(IEventHandlerContract handler)
         {
+            UpdatedStateEventRemove(handler);
             EventHandler nativeHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
 
             m_view.UpdatedState += nativeHandler;
@@ -201,6 +205,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void PropertyChangedEventAdd(IPropertyChangedEventHandlerContract handler)
         {
+            PropertyChangedEventRemove(handler);
             PropertyChangedEventHandler  nativeHandler = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler;
 
             m_view.PropertyChanged += nativeHandler;

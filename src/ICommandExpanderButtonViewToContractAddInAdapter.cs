@@ -137,6 +137,7 @@ namespace Agilent.Vee.AddInSideAdapter
         private Dictionary<ICancelEventHandlerContract, CancelEventHandler> m_updatingStateHandlers;
         public void UpdatingStateEventAdd(ICancelEventHandlerContract handler)
         {
+            UpdatingStateEventRemove(handler);
             CancelEventHandler viewHandler = new CancelEventHandler(new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler);
 
             m_view.UpdatingState += viewHandler;
@@ -156,6 +157,7 @@ namespace Agilent.Vee.AddInSideAdapter
         private Dictionary<IEventHandlerContract, EventHandler> m_updatedStateHandlers;
         public void UpdatedStateEventAdd(IEventHandlerContract handler)
         {
+            UpdatedStateEventRemove(handler);
             EventHandler viewHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 
             m_view.UpdatedState += viewHandler;
@@ -175,6 +177,7 @@ namespace Agilent.Vee.AddInSideAdapter
         private Dictionary<IPropertyChangedEventHandlerContract, PropertyChangedEventHandler> m_propertyChangedHandlers;
         public void PropertyChangedEventAdd(IPropertyChangedEventHandlerContract handler)
         {
+            PropertyChangedEventRemove(handler);
             PropertyChangedEventHandler viewHandler = new PropertyChangedEventHandler(new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler);
 
             m_view.PropertyChanged += viewHandler;

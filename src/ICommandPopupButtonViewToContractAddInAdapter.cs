@@ -119,6 +119,7 @@ public class ICommandPopupButtonViewToContractAddInAdapter : ContractBase, Agile
 	}
 	public void UpdatingStateEventAdd(Agilent.Vee.Contract.ICancelEventHandlerContract handler)
 	{
+		this.UpdatingStateEventRemove(handler);
 		System.ComponentModel.CancelEventHandler h = new System.ComponentModel.CancelEventHandler(new Agilent.Vee.AddInSideAdapter.ICancelEventHandlerContractToViewAddInAdapter(handler).Handler);
 		this.m_view.UpdatingState += h;
 		this.m_updatingStateHandlers[handler] = h;
@@ -134,6 +135,7 @@ public class ICommandPopupButtonViewToContractAddInAdapter : ContractBase, Agile
 	}
 	public void UpdatedStateEventAdd(Agilent.Vee.Contract.IEventHandlerContract handler)
 	{
+		this.UpdatedStateEventRemove(handler);
 		System.EventHandler h = new System.EventHandler(new Agilent.Vee.AddInSideAdapter.IEventHandlerContractToViewAddInAdapter(handler).Handler);
 		this.m_view.UpdatedState += h;
 		this.m_updatedStateHandlers[handler] = h;
@@ -150,6 +152,7 @@ public class ICommandPopupButtonViewToContractAddInAdapter : ContractBase, Agile
 
 	public void PropertyChangedEventAdd(Agilent.Vee.Contract.IPropertyChangedEventHandlerContract handler)
 	{
+		this.PropertyChangedEventRemove(handler);
 		System.ComponentModel.PropertyChangedEventHandler h = new System.ComponentModel.PropertyChangedEventHandler(new Agilent.Vee.AddInSideAdapter.IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler);
 		this.m_view.PropertyChanged += h;
 		this.m_propertyChangedHandlers[handler] = h;

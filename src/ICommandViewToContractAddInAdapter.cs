@@ -143,6 +143,7 @@ namespace Agilent.Vee.AddInSideAdapter
         /// <inheritdoc />
         public void UpdatingStateEventAdd(ICancelEventHandlerContract handler)
         {
+            UpdatingStateEventRemove(handler);
             System.ComponentModel.CancelEventHandler viewHandler = new ICancelEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.UpdatingState += viewHandler;
             m_updatingStateHandlers[handler] = viewHandler; 
@@ -162,6 +163,7 @@ namespace Agilent.Vee.AddInSideAdapter
         /// <inheritdoc />
         public void UpdatedStateEventAdd(IEventHandlerContract handler)
         {
+            UpdatedStateEventRemove(handler);
             System.EventHandler viewHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.UpdatedState += viewHandler;
             m_updatedStateHandlers[handler] = viewHandler; 
@@ -181,6 +183,7 @@ namespace Agilent.Vee.AddInSideAdapter
         /// <inheritdoc />
         public void PropertyChangedEventAdd(IPropertyChangedEventHandlerContract handler)
         {
+            PropertyChangedEventRemove(handler);
             System.ComponentModel.PropertyChangedEventHandler viewHandler = new IPropertyChangedEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.PropertyChanged += viewHandler;
             m_propertyChangedHandlers[handler] = viewHandler; 

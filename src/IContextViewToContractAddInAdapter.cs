@@ -59,6 +59,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void VeeObjectAddedEventAdd(Agilent.Vee.Contract.IVeeObjectEventHandlerContract handler)
 		{
+			VeeObjectAddedEventRemove(handler);
 			System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs> actionEvent = new System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.VeeObjectAdded += actionEvent;
 			m_veeObjectAddedHandlers[handler] = actionEvent;
@@ -76,6 +77,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void VeeObjectDeletedEventAdd(Agilent.Vee.Contract.IVeeObjectEventHandlerContract handler)
 		{
+			VeeObjectDeletedEventRemove(handler);
 			System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs> actionEvent = new System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.VeeObjectDeleted += actionEvent;
 			m_veeObjectDeletedHandlers[handler] = actionEvent;
@@ -93,6 +95,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void ContextVariableAddedEventAdd(Agilent.Vee.Contract.IVariableEventHandlerContract handler)
 		{
+			ContextVariableAddedEventRemove(handler);
 			System.EventHandler<Agilent.Vee.Extensibility.VariableEventArgs> actionEvent = new System.EventHandler<Agilent.Vee.Extensibility.VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.ContextVariableAdded += actionEvent;
 			m_contextVariableAddedHandlers[handler] = actionEvent;
@@ -110,6 +113,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void ContextVariableDeletedEventAdd(Agilent.Vee.Contract.IVariableEventHandlerContract handler)
 		{
+			ContextVariableDeletedEventRemove(handler);
 			System.EventHandler<Agilent.Vee.Extensibility.VariableEventArgs> actionEvent = new System.EventHandler<Agilent.Vee.Extensibility.VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.ContextVariableDeleted += actionEvent;
 			m_contextVariableDeletedHandlers[handler] = actionEvent;
@@ -188,6 +192,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public void VeeObjectTitleChangedEventAdd(Agilent.Vee.Contract.IVeeObjectEventHandlerContract handler)
 		{
+			VeeObjectTitleChangedEventRemove(handler);
 			System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs> actionEvent = new System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.VeeObjectTitleChanged += actionEvent;
 			m_veeObjectTitleChangedHandlers[handler] = actionEvent;

@@ -211,6 +211,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public virtual void ModifiedSetEventAdd(IEventHandlerContract handler)
 		{
+			ModifiedSetEventRemove(handler);
 			EventHandler asEventHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.ModifiedSet += asEventHandler;
 			m_modifiedSetHandlers[handler] = asEventHandler;
@@ -232,6 +233,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
 		public virtual void TerminalChangedEventAdd(IEventHandlerContract handler)
 		{
+			TerminalChangedEventRemove(handler);
 			EventHandler asEventHandler = new EventHandler(new IEventHandlerContractToViewAddInAdapter(handler).Handler);
 			m_view.TerminalChanged += asEventHandler;
 			m_terminalChangedHandlers[handler] = asEventHandler;

@@ -129,6 +129,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void VeeObjectAddedEventAdd(IVeeObjectEventHandlerContract handler)
         {
+            this.VeeObjectAddedEventRemove(handler);
             EventHandler<VeeObjectEventArgs> eventHandler = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
             this.m_view.VeeObjectAdded += eventHandler;
             this.m_veeObjectAddedHandlers[handler] = eventHandler;
@@ -145,6 +146,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void VeeObjectDeletedEventAdd(IVeeObjectEventHandlerContract handler)
         {
+            this.VeeObjectDeletedEventRemove(handler);
             EventHandler<VeeObjectEventArgs> eventHandler = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
             this.m_view.VeeObjectDeleted += eventHandler;
             this.m_veeObjectDeletedHandlers[handler] = eventHandler;
@@ -161,6 +163,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ContextVariableAddedEventAdd(IVariableEventHandlerContract handler)
         {
+            this.ContextVariableAddedEventRemove(handler);
             EventHandler<VariableEventArgs> eventHandler = new EventHandler<VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
             this.m_view.ContextVariableAdded += eventHandler;
             this.m_contextVariableAddedHandlers[handler] = eventHandler;
@@ -177,6 +180,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ContextVariableDeletedEventAdd(IVariableEventHandlerContract handler)
         {
+            this.ContextVariableDeletedEventRemove(handler);
             EventHandler<VariableEventArgs> eventHandler = new EventHandler<VariableEventArgs>(new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler);
             this.m_view.ContextVariableDeleted += eventHandler;
             this.m_contextVariableDeletedHandlers[handler] = eventHandler;
@@ -193,6 +197,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void VeeObjectTitleChangedEventAdd(IVeeObjectEventHandlerContract handler)
         {
+            this.VeeObjectTitleChangedEventRemove(handler);
             EventHandler<VeeObjectEventArgs> eventHandler = new EventHandler<VeeObjectEventArgs>(new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler);
             this.m_view.VeeObjectTitleChanged += eventHandler;
             this.m_veeObjectTitleChangedHandlers[handler] = eventHandler;

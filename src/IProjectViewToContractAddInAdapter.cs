@@ -63,6 +63,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ExecutionModeChangedEventAdd(IExecutionModeEventHandlerContract handler)
         {
+            this.ExecutionModeChangedEventRemove(handler);
             EventHandler<ExecutionModeEventArgs> eventHandler = new EventHandler<ExecutionModeEventArgs>(new IExecutionModeEventHandlerContractToViewAddInAdapter(handler).Handler);
             this.m_view.ExecutionModeChanged += eventHandler;
             this.m_executionModeChangedHandlers[handler] = eventHandler;

@@ -106,6 +106,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UserFunctionAddedEventAdd(IUserFunctionEventHandlerContract handler)
         {
+            UserFunctionAddedEventRemove(handler);
             EventHandler<UserFunctionEventArgs> adapter = new IUserFunctionEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.UserFunctionAdded += adapter;
             m_userFunctionAddedHandlers[handler] = adapter;
@@ -122,6 +123,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void UserFunctionDeletedEventAdd(IUserFunctionEventHandlerContract handler)
         {
+            UserFunctionDeletedEventRemove(handler);
             EventHandler<UserFunctionEventArgs> adapter = new IUserFunctionEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.UserFunctionDeleted += adapter;
             m_userFunctionDeletedHandlers[handler] = adapter;
@@ -138,6 +140,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void LibraryVariableAddedEventAdd(IVariableEventHandlerContract handler)
         {
+            LibraryVariableAddedEventRemove(handler);
             EventHandler<VariableEventArgs> adapter = new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.LibraryVariableAdded += adapter;
             m_libraryVariableAddedHandlers[handler] = adapter;
@@ -154,6 +157,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void LibraryVariableDeletedEventAdd(IVariableEventHandlerContract handler)
         {
+            LibraryVariableDeletedEventRemove(handler);
             EventHandler<VariableEventArgs> adapter = new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.LibraryVariableDeleted += adapter;
             m_libraryVariableDeletedHandlers[handler] = adapter;

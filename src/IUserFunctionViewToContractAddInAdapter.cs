@@ -71,6 +71,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		#region EventRegistration
 		public void VeeObjectAddedEventAdd(IVeeObjectEventHandlerContract handler)
 		{
+			VeeObjectAddedEventRemove(handler);
 			EventHandler<VeeObjectEventArgs> eventHandler = new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler;
 			m_view.VeeObjectAdded += eventHandler;
 			m_veeObjectAddedHandlers[handler] = eventHandler;
@@ -86,6 +87,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		}
 		public void VeeObjectDeletedEventAdd(IVeeObjectEventHandlerContract handler)
 		{
+			VeeObjectDeletedEventRemove(handler);
 			EventHandler<VeeObjectEventArgs> eventHandler = new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler;
 			m_view.VeeObjectDeleted += eventHandler;
 			m_veeObjectDeletedHandlers[handler] = eventHandler;
@@ -101,6 +103,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		}
 		public void ContextVariableAddedEventAdd(IVariableEventHandlerContract handler)
 		{
+			ContextVariableAddedEventRemove(handler);
 			EventHandler<VariableEventArgs> eventHandler = new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler;
 			m_view.ContextVariableAdded += eventHandler;
 			m_contextVariableAddedHandlers[handler] = eventHandler;
@@ -116,6 +119,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		}
 		public void ContextVariableDeletedEventAdd(IVariableEventHandlerContract handler)
 		{
+			ContextVariableDeletedEventRemove(handler);
 			EventHandler<VariableEventArgs> eventHandler = new IVariableEventHandlerContractToViewAddInAdapter(handler).Handler;
 			m_view.ContextVariableDeleted += eventHandler;
 			m_contextVariableDeletedHandlers[handler] = eventHandler;
@@ -131,6 +135,7 @@ namespace Agilent.Vee.AddInSideAdapter
 		}
 		public void VeeObjectTitleChangedEventAdd(IVeeObjectEventHandlerContract handler)
 		{
+			VeeObjectTitleChangedEventRemove(handler);
 			EventHandler<VeeObjectEventArgs> eventHandler = new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler;
 			m_view.VeeObjectTitleChanged += eventHandler;
 			m_veeObjectTitleChangedHandlers[handler] = eventHandler;

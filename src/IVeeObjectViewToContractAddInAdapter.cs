@@ -96,6 +96,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
     public void VeeObjectTitleChangedEventAdd(Agilent.Vee.Contract.IVeeObjectEventHandlerContract handler)
     {
+      this.VeeObjectTitleChangedEventRemove(handler);
       System.EventHandler<Agilent.Vee.Extensibility.VeeObjectEventArgs> viewHandler = 
         new IVeeObjectEventHandlerContractToViewAddInAdapter(handler).Handler;
       

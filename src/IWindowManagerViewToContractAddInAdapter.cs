@@ -40,6 +40,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ToolWindowInitializingEventAdd(IToolWindowEventHandlerContract handler)
         {
+            ToolWindowInitializingEventRemove(handler);
             EventHandler<ToolWindowEventArgs> adapterHandler = new IToolWindowEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.ToolWindowInitializing += adapterHandler;
             m_toolWindowInitializingHandlers[handler] = adapterHandler;
@@ -57,6 +58,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ToolWindowActivatedEventAdd(IToolWindowEventHandlerContract handler)
         {
+            ToolWindowActivatedEventRemove(handler);
             EventHandler<ToolWindowEventArgs> adapterHandler = new IToolWindowEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.ToolWindowActivated += adapterHandler;
             m_toolWindowActivatedHandlers[handler] = adapterHandler;
@@ -74,6 +76,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ToolWindowActivatingEventAdd(IToolWindowEventHandlerContract handler)
         {
+            ToolWindowActivatingEventRemove(handler);
             EventHandler<ToolWindowEventArgs> adapterHandler = new IToolWindowEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.ToolWindowActivating += adapterHandler;
             m_toolWindowActivatingHandlers[handler] = adapterHandler;
@@ -91,6 +94,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ToolWindowClosingEventAdd(IToolWindowCancelEventHandlerContract handler)
         {
+            ToolWindowClosingEventRemove(handler);
             EventHandler<ToolWindowCancelEventArgs> adapterHandler = new IToolWindowCancelEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.ToolWindowClosing += adapterHandler;
             m_toolWindowClosingHandlers[handler] = adapterHandler;
@@ -108,6 +112,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ToolWindowClosedEventAdd(IToolWindowEventHandlerContract handler)
         {
+            ToolWindowClosedEventRemove(handler);
             EventHandler<ToolWindowEventArgs> adapterHandler = new IToolWindowEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.ToolWindowClosed += adapterHandler;
             m_toolWindowClosedHandlers[handler] = adapterHandler;
@@ -125,6 +130,7 @@ namespace Agilent.Vee.AddInSideAdapter
 
         public void ToolWindowLayoutInitializedEventAdd(IEventHandlerContract handler)
         {
+            ToolWindowLayoutInitializedEventRemove(handler);
             EventHandler adapterHandler = new IEventHandlerContractToViewAddInAdapter(handler).Handler;
             m_view.ToolWindowLayoutInitialized += adapterHandler;
             m_toolWindowLayoutInitializedHandlers[handler] = adapterHandler;

@@ -208,9 +208,15 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
             using (TestAddIn addIn = new TestAddIn())
             {
                 CodeModel codeModel = CodeModelOf(addIn);
+                Context loop = ((MainUserObject)codeModel.Main).Add(new Context("Loop"));
                 addIn.InAddIn(() =>
                 {
                     Handlers.CodeModel = RecordingAddIn.Application.Solution.StartupProject.CodeModel;
+                    IContext context = (IContext)Handlers.CodeModel.Main.VeeObjects[0];
+                    EventHandler<VeeObjectEventArgs> added = (s, e) => RecordingAddIn.Log("added " + e.VeeObject.Title);
+                    context.VeeObjectAdded += null;
+                    context.VeeObjectAdded += added;
+                    context.VeeObjectAdded -= added;
                     Handlers.CodeModel.GlobalVariableDeleted -= Handlers.NeverAdded;
                     Handlers.CodeModel.GlobalVariableAdded += Handlers.First;
                     Handlers.CodeModel.GlobalVariableAdded += Handlers.Second;
@@ -224,6 +230,7 @@ namespace Agilent.Vee.AddInSideAdapter.Tests
 
                 Assert.Equal("first a\nsecond a\nsecond b\n", addIn.Log);
                 Assert.Null(typeof(CodeModel).GetField("GlobalVariableAdded", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(codeModel));
+                Assert.Null(typeof(Context).GetField("VeeObjectAdded", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loop));
             }
         }
     }
