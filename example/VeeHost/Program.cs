@@ -27,7 +27,7 @@ namespace VeeHost
                 return 1;
             }
             Dictionary<string, string> inputs = args.Skip(1).Select(a => a.Split(new[] { '=' }, 2))
-                .ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : "");
+                .GroupBy(p => p[0]).Select(g => g.Last()).ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : "");
             VeeApplication vee = new VeeApplication();
             List<AppDomain> domains = new List<AppDomain>();
             try
